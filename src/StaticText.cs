@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StaticText : MonoBehaviour
+{
+
+	[SerializeField]
+	private StaticTextKey.TEXTKEY _key;
+
+	[SerializeField]
+	private Text _text;
+
+	// Use this for initialization
+	void Start ()
+	{
+		// Read once at Start; the label is not refreshed afterwards.
+		string str = StaticTextManager.Instance.getText (this._key);
+		this._text.text = str;
+	}
+
+}

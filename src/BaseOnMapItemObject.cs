@@ -117,7 +117,7 @@ public abstract class BaseOnMapItemObject : MonoBehaviour {
 	/// </summary>
 	private bool isTouchItem() {
 		TouchInfo info = TouchUtility.GetTouch ();
-		if (info == TouchInfo.BEGAN) {
+		if (info == TouchInfo.Began) {
 			Vector3 pos = TouchUtility.GetTouchPosition ();
 			if (TouchUtility.isTouchUI (pos)) {
 				return false;

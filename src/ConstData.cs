@@ -30,6 +30,7 @@ public static class ConstData  {
         FISHING,
         ATTENTION,
         START_MESSAGE,
+        DOOR,
     }
 
     public enum DIR_KIND{

@@ -112,7 +112,7 @@ public class EventPlayerButton : MonoBehaviour
 
         //ウィンドウのモードごとに分岐開始----------------------------------------------------------------------------
         //メッセージウィンドウ表示
-        if (nextInfo.WindowState == ConstData.MESSAGE_WINDOW.SIMPLE)
+        if (nextInfo.WindowState == ConstData.MESSAGE_WINDOW.MESSAGE)
         {
             _selectSimpleWindow.SetActive(false);
             _selectMaterialWindow.SetActive(false);

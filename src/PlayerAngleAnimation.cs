@@ -25,7 +25,7 @@ public class PlayerAngleAnimation : MonoBehaviour {
 		if (!FadeManager.Instance.isFading && !AllDataAccessor.Instance.getNextDay().GotoNextState) {
 			ES2.Save<float> (angle, _playerInfo + DataKey.TAG_PLAYER_ANGLE);
 		}
-		if (state == PlayerMoveState.MoveState.MOVE) {
+		if (state != PlayerMoveState.MoveState.Stop) {
 			// The walk blend moves 10 per second, so it goes from 0 to 1 in about 0.1 seconds.
 			_walkValue += 10.0f * Time.deltaTime;
 		} else {

@@ -1,0 +1,264 @@
+// Stand-in for the Unity engine (not Unity's code): UI state (texts, images, buttons, toggles,
+// canvas groups), Unity events and the event system's raycast over the active UI under a point.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	public abstract class UnityEventBase
+	{
+		/// <summary>Listeners set as a scene would: a target object and a method name (arguments optional).</summary>
+		internal List<(Object target, string method, object arg)> _persistent = new List<(Object, string, object)>();
+		public void AddPersistentListener(Object target, string method, object arg = null) { _persistent.Add((target, method, arg)); }
+
+		internal UnityEventBase CloneFor(Dictionary<object, object> map)
+		{
+			var copy = (UnityEventBase)MemberwiseClone();
+			copy._persistent = _persistent.Select(p => { object m; return (map.TryGetValue(p.target, out m) ? (Object)m : p.target, p.method, p.arg); }).ToList();
+			copy.CopyRuntime();
+			return copy;
+		}
+		internal abstract void CopyRuntime();
+
+		protected void InvokePersistent(object dynamicArg, bool hasDynamic)
+		{
+			foreach (var p in _persistent.ToArray())
+			{
+				if (p.target == null) { continue; }
+				var m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == p.method)
+					.OrderBy(x => x.GetParameters().Length == ((p.arg != null || hasDynamic) ? 1 : 0) ? 0 : 1).FirstOrDefault();
+				if (m == null) { Debug.LogError("No method " + p.method + " on " + p.target); continue; }
+				var ps = m.GetParameters();
+				try { m.Invoke(p.target, ps.Length == 0 ? null : new[] { p.arg ?? dynamicArg }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			}
+		}
+	}
+
+	public class UnityEvent : UnityEventBase
+	{
+		List<UnityAction> _calls = new List<UnityAction>();
+		public void AddListener(UnityAction call) { _calls.Add(call); }
+		public void RemoveListener(UnityAction call) { _calls.Remove(call); }
+		public void RemoveAllListeners() { _calls.Clear(); }
+		internal override void CopyRuntime() { _calls = new List<UnityAction>(_calls); }
+		public void Invoke()
+		{
+			InvokePersistent(null, false);
+			foreach (var c in _calls.ToArray())
+			{
+				try { c(); } catch (Exception e) { Debug.LogException(e); }
+			}
+		}
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		List<UnityAction<T0>> _calls = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { _calls.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { _calls.Remove(call); }
+		public void RemoveAllListeners() { _calls.Clear(); }
+		internal override void CopyRuntime() { _calls = new List<UnityAction<T0>>(_calls); }
+		public void Invoke(T0 arg)
+		{
+			InvokePersistent(arg, true);
+			foreach (var c in _calls.ToArray())
+			{
+				try { c(arg); } catch (Exception e) { Debug.LogException(e); }
+			}
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+	public class Canvas : Behaviour
+	{
+		public Camera worldCamera;
+		public RenderMode renderMode;
+		public int sortingOrder;
+	}
+
+	public class CanvasGroup : Component
+	{
+		public float alpha = 1f;
+		public bool interactable = true;
+		public bool blocksRaycasts = true;
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.Events;
+
+	public abstract class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public bool raycastTarget = true;
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+	}
+
+	public class Image : Graphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public Sprite sprite;
+		public Type type;
+		public float fillAmount = 1f;
+		public bool preserveAspect;
+		public void SetNativeSize() { if (sprite != null && rectTransform != null) { rectTransform.sizeDelta = sprite.rect.size; } }
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+		public Graphic targetGraphic;
+		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } }
+		/// <summary>Interactable here and in every CanvasGroup above.</summary>
+		public bool IsInteractable()
+		{
+			if (!interactable) { return false; }
+			for (var t = transform; t != null; t = t.parent)
+			{
+				var g = t.gameObject.GetComponent<CanvasGroup>();
+				if (g != null && !g.interactable) { return false; }
+			}
+			return true;
+		}
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable] public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		/// <summary>What a click does: onClick, when active and interactable.</summary>
+		public void Press() { if (isActiveAndEnabled && IsInteractable()) { onClick.Invoke(); } }
+	}
+
+	public class Toggle : Selectable
+	{
+		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
+		public ToggleEvent onValueChanged = new ToggleEvent();
+		public ToggleGroup group;
+		public bool _isOn;
+		public Graphic graphic;
+
+		public bool isOn { get { return _isOn; } set { Set(value, true); } }
+		public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+
+		void Set(bool value, bool notify)
+		{
+			if (_isOn == value) { return; }
+			if (!value && group != null && !group.allowSwitchOff && isActiveAndEnabled) { return; }
+			_isOn = value;
+			if (graphic != null) { graphic.enabled = value; }
+			if (value && group != null) { group.NotifyOn(this); }
+			if (notify) { onValueChanged.Invoke(value); }
+		}
+
+		/// <summary>What a click does: flips the toggle (a toggle in a group that allows no switch-off stays on).</summary>
+		public void Press() { if (isActiveAndEnabled && IsInteractable()) { isOn = !isOn; } }
+	}
+
+	/// <summary>Keeps one toggle on at a time among the active toggles that name it as their group.</summary>
+	public class ToggleGroup : Behaviour
+	{
+		public bool allowSwitchOff;
+		IEnumerable<Toggle> Toggles()
+		{
+			return EngineHost.SceneObjects().SelectMany(o => o.GetComponents<Toggle>()).Where(t => t.group == this);
+		}
+		internal void NotifyOn(Toggle on)
+		{
+			var keep = allowSwitchOff;
+			allowSwitchOff = true;
+			foreach (var t in Toggles().ToArray()) { if (t != on && t._isOn) { t.isOn = false; } }
+			allowSwitchOff = keep;
+		}
+		public bool AnyTogglesOn() { return Toggles().Any(t => t._isOn && t.isActiveAndEnabled); }
+		public IEnumerable<Toggle> ActiveToggles() { return Toggles().Where(t => t._isOn && t.isActiveAndEnabled); }
+		public void SetAllTogglesOff() { NotifyOn(null); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData { }
+
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 position;
+		public PointerEventData(EventSystem eventSystem) { }
+	}
+
+	public struct RaycastResult
+	{
+		public GameObject gameObject;
+		public float distance;
+		public int index;
+	}
+
+	/// <summary>Raycasts hit the active, enabled UI graphics whose screen rectangle holds the point,
+	/// the topmost (drawn last) first. A CanvasGroup with blocksRaycasts off hides its children.</summary>
+	public class EventSystem : Behaviour
+	{
+		public static EventSystem current
+		{
+			get
+			{
+				foreach (var go in EngineHost.SceneObjects())
+				{
+					if (!go.activeInHierarchy) { continue; }
+					var e = go.GetComponent<EventSystem>();
+					if (e != null && e.enabled) { return e; }
+				}
+				return null;
+			}
+		}
+
+		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+		{
+			raycastResults.Clear();
+			var hits = new List<GameObject>();
+			foreach (var go in EngineHost.SceneObjects())
+			{
+				if (go.transform.parent != null || !go.activeInHierarchy) { continue; }
+				Collect(go.transform, eventData.position, hits);
+			}
+			hits.Reverse();
+			for (int i = 0; i < hits.Count; i++) { raycastResults.Add(new RaycastResult { gameObject = hits[i], index = i }); }
+		}
+
+		static void Collect(Transform t, Vector2 p, List<GameObject> hits)
+		{
+			if (!t.gameObject.activeInHierarchy) { return; }
+			var g = t.gameObject.GetComponent<CanvasGroup>();
+			if (g != null && !g.blocksRaycasts) { return; }
+			var graphic = t.gameObject.GetComponent<UI.Graphic>();
+			var rt = t as RectTransform;
+			if (graphic != null && graphic.enabled && graphic.raycastTarget && rt != null && rt.screenRect.Contains(p)) { hits.Add(t.gameObject); }
+			foreach (var c in t._children.ToArray()) { Collect(c, p, hits); }
+		}
+
+		public bool IsPointerOverGameObject()
+		{
+			var list = new List<RaycastResult>();
+			RaycastAll(new PointerEventData(this) { position = Input.mousePosition }, list);
+			return list.Count > 0;
+		}
+		public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
+	}
+}

@@ -1,0 +1,47 @@
+// Base of the tests: each test starts the game at the title on a fresh save folder. The engine's
+// state is global, so tests run one at a time.
+using System;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "island-tests", Guid.NewGuid().ToString("N"));
+
+	protected GameTest()
+	{
+		UnityEngine.Random.InitState(1);
+		Game.Boot(SaveDir);
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		try { Directory.Delete(SaveDir, true); } catch (IOException) { }
+	}
+
+	/// <summary>Runs frames until the condition holds, at most the given seconds of game time.</summary>
+	protected static void WaitUntil(Func<bool> condition, float seconds = 30)
+	{
+		for (int i = 0; i < seconds * 30 && !condition(); i++) { Game.Frames(1); }
+		Assert.True(condition(), "condition not reached in " + seconds + " s");
+	}
+
+	/// <summary>Starts survival from the title and waits for the base camp (or the saved place).</summary>
+	protected static void StartSurvival(string scene = "BaseCampScene")
+	{
+		Assert.True(Game.Click("SurvivalButton"));
+		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
+	}
+
+	protected static string Player(string tag) { return ModeKey(DataKey.DATAKEY_PLAYER_INFO) + tag; }
+	protected static string ItemKey(string tag) { return ModeKey(DataKey.DATAKEY_ITEM_INFO) + tag; }
+	static string ModeKey(string key) { var m = AllDataAccessor.Instance.getMode(); return m.addModeInfo(key, m.getMode()); }
+
+	protected static bool Shows(string name) { return Game.Find(name) != null; }
+}

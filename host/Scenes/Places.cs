@@ -68,6 +68,7 @@ namespace Host
 
 			MakeEventMachinery(canvas);
 			MakePlayer(scene);
+			if (scene == "BaseCampScene") { Named["ItemBoxData"] = Obj("ItemBoxData").AddComponent<ItemBoxDataHandler>(); }
 		}
 
 		static void MakeEventMachinery(Transform canvas)

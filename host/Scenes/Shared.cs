@@ -27,6 +27,13 @@ namespace Host
 
 			var data = Obj("AllDataAccessor", root.transform);
 			var mode = data.AddComponent<ModeGetter>();
+			var accessor = data.AddComponent<AllDataAccessor>();
+			// The save data is made or migrated before the other handlers wake and load it.
+			var init = Obj("InitData", root.transform);
+			var importantDelete = Add<DoubleImportantItemDeleteHandler>(init, "_itemList", Assets.Items);
+			var initLibrary = init.AddComponent<InitLibraryItemListHandler>();
+			var initData = Add<InitData>(init, "_galleryImageList", Assets.Gallery, "_importantDelete", importantDelete, "_initLibrary", initLibrary);
+			Named["InitData"] = initData;
 			var bag = Obj("ItemBagData", root.transform);
 			var findRecipe = Add<FindRecipe>(bag, "_recipe", Assets.Recipes);
 			var bagHandler = Add<ItemBagDataHandler>(bag, "_findRecipe", findRecipe);
@@ -50,15 +57,10 @@ namespace Host
 			Add<DayEyecatch>(eyecatch, "_canvasGroup", eyecatchGroup, "_dayText", Text("DayCardText", eyecatch.transform, 0, 0));
 			eyecatch.SetActive(false);
 
-			Add<AllDataAccessor>(data, "_allItemList", Assets.Items, "_bagHandler", bagHandler, "_dayTimer", dayTimer,
+			Set(accessor, "_allItemList", Assets.Items, "_bagHandler", bagHandler, "_dayTimer", dayTimer,
 				"_nextDay", nextDay, "_visible", visible, "_mode", mode, "_dayEyecatch", eyecatch, "_hungry", hungry,
 				"_craftInvention", craft);
 
-			var init = Obj("InitData", root.transform);
-			var importantDelete = Add<DoubleImportantItemDeleteHandler>(init, "_itemList", Assets.Items);
-			var initLibrary = init.AddComponent<InitLibraryItemListHandler>();
-			var initData = Add<InitData>(init, "_galleryImageList", Assets.Gallery, "_importantDelete", importantDelete, "_initLibrary", initLibrary);
-			Named["InitData"] = initData;
 
 			var fadeImage = Image("FadeImage", canvas.transform, 0, 0, Screen.width, Screen.height, Sprite("fade"));
 			fadeImage.raycastTarget = false;

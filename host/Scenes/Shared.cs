@@ -80,6 +80,7 @@ namespace Host
 			Obj("StaticTextManager", root.transform).AddComponent<StaticTextManager>();
 			Obj("ItemCSVLoader", root.transform).AddComponent<ItemCSVLoader>();
 			Obj("EventSystem", root.transform).AddComponent<EventSystem>();
+			Add<GalleryImageOpener>(Obj("GalleryImageOpener", root.transform), "_galleryImageList", Assets.Gallery);
 
 			foreach (var c in new Component[] { bagHandler, findRecipe, dayTimer, nextDay, hungry, craft, visible, pause })
 			{

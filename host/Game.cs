@@ -76,18 +76,15 @@ namespace Host
 			sb.AppendLine("scene " + SceneName);
 			foreach (var o in Active())
 			{
+				var at = string.Format(CultureInfo.InvariantCulture, " at {0:F0},{1:F0}", o.transform.position.x, o.transform.position.y);
 				var t = o.GetComponent<Text>();
 				if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) { sb.AppendLine("text " + o.name + ": " + t.text.Replace("\n", "\\n")); }
 				var b = o.GetComponent<Button>();
-				if (b != null && b.enabled) { sb.AppendLine("button " + o.name + (b.IsInteractable() ? "" : " (disabled)")); }
 				var g = o.GetComponent<Toggle>();
-				if (g != null && g.enabled) { sb.AppendLine("toggle " + o.name + (g.isOn ? " on" : " off") + (g.IsInteractable() ? "" : " (disabled)")); }
 				var i = o.GetComponent<Image>();
-				if (i != null && i.enabled && i.sprite != null && i.color.a > 0)
-				{
-					var p = o.transform.position;
-					sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "image {0}: {1} at {2:F0},{3:F0}", o.name, i.sprite.name, p.x, p.y));
-				}
+				if (b != null && b.enabled) { sb.AppendLine("button " + o.name + at + (b.IsInteractable() ? "" : " (disabled)")); }
+				else if (g != null && g.enabled) { sb.AppendLine("toggle " + o.name + (g.isOn ? " on" : " off") + at + (g.IsInteractable() ? "" : " (disabled)")); }
+				else if (i != null && i.enabled && i.sprite != null && i.color.a > 0) { sb.AppendLine("image " + o.name + ": " + i.sprite.name + at); }
 				var r = o.GetComponent<SpriteRenderer>();
 				if (r != null && r.enabled && r.sprite != null && r.color.a > 0 && Camera.main != null)
 				{

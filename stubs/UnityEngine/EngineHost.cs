@@ -50,6 +50,7 @@ namespace UnityEngine
 			Input.Clear();
 			Errors.Clear();
 			AnimationClock.Clear();
+			UI.Layouts.Clear();
 		}
 
 		internal static void Register(GameObject go)
@@ -88,7 +89,7 @@ namespace UnityEngine
 		/// <summary>An object became active in the hierarchy: Awake the first time, then OnEnable.</summary>
 		internal static void Activate(GameObject go)
 		{
-			foreach (var t in go.transform.SelfAndDescendants())
+			foreach (var t in go.transform.SelfAndDescendants().ToList())
 			{
 				if (!t.gameObject.activeInHierarchy) { continue; }
 				foreach (var c in t.gameObject._components.ToArray())
@@ -101,7 +102,7 @@ namespace UnityEngine
 
 		internal static void Deactivate(GameObject go)
 		{
-			foreach (var t in go.transform.SelfAndDescendants())
+			foreach (var t in go.transform.SelfAndDescendants().ToList())
 			{
 				if (!t.gameObject.activeInHierarchy) { continue; }
 				foreach (var c in t.gameObject._components.ToArray())
@@ -196,9 +197,12 @@ namespace UnityEngine
 					if (!b._started && Alive(b)) { b._started = true; Messages.Invoke(b, "Start", null); }
 				}
 				Physics2DWorld.Step(FrameTime);
+				var events = EventSystems.EventSystem.current;
+				if (events != null) { events.Process(); }
 				foreach (var b in behaviours) { if (b._started && Alive(b)) { Messages.Invoke(b, "Update", null); } }
 				Coroutines.Step();
 				foreach (var b in behaviours) { if (b._started && Alive(b)) { Messages.Invoke(b, "LateUpdate", null); } }
+				UI.Layouts.Arrange();
 				AnimationClock.Step(FrameTime);
 				if (AfterFrame != null) { AfterFrame(); }
 				var due = _destroyQueue.Where(d => d.time <= Time.time + 1e-4f).ToList();

@@ -194,6 +194,48 @@ namespace UnityEngine.UI
 	}
 }
 
+namespace UnityEngine.UI
+{
+	/// <summary>Lays out the active children in rows of constraintCount cells from the top left
+	/// of the rectangle, each frame after LateUpdate (as Unity rebuilds layouts).</summary>
+	public class GridLayoutGroup : Behaviour
+	{
+		public Vector2 cellSize = new Vector2(100, 100);
+		public Vector2 spacing;
+		public int constraintCount = 4;
+
+		public GridLayoutGroup() { Layouts.Add(this); }
+
+		internal void Arrange()
+		{
+			var rt = transform as RectTransform;
+			if (rt == null || !isActiveAndEnabled) { return; }
+			var left = -rt.pivot.x * rt.sizeDelta.x + cellSize.x / 2;
+			var top = (1 - rt.pivot.y) * rt.sizeDelta.y - cellSize.y / 2;
+			int n = 0;
+			foreach (var child in rt._children)
+			{
+				if (!child.gameObject.activeSelf || child._destroyed) { continue; }
+				int col = n % Math.Max(1, constraintCount), row = n / Math.Max(1, constraintCount);
+				child.localPosition = new Vector3(left + col * (cellSize.x + spacing.x), top - row * (cellSize.y + spacing.y), 0);
+				n++;
+			}
+		}
+	}
+
+	internal static class Layouts
+	{
+		static readonly List<GridLayoutGroup> _groups = new List<GridLayoutGroup>();
+		public static void Add(GridLayoutGroup g) { _groups.Add(g); }
+		public static void Clear() { _groups.Clear(); }
+		public static void Arrange()
+		{
+			_groups.RemoveAll(g => g._destroyed);
+			foreach (var g in _groups.ToArray()) { if (g.gameObject != null && !g.gameObject._isAsset) { g.Arrange(); } }
+		}
+	}
+}
+
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData { }
@@ -251,6 +293,23 @@ namespace UnityEngine.EventSystems
 			var rt = t as RectTransform;
 			if (graphic != null && graphic.enabled && graphic.raycastTarget && rt != null && rt.screenRect.Contains(p)) { hits.Add(t.gameObject); }
 			foreach (var c in t._children.ToArray()) { Collect(c, p, hits); }
+		}
+
+		/// <summary>A touch that ends over the UI clicks the topmost control under it (a button or
+		/// toggle on the hit object or its parents), as the input module does.</summary>
+		internal void Process()
+		{
+			if (Input.touchCount == 0 || Input.GetTouch(0).phase != TouchPhase.Ended) { return; }
+			var list = new List<RaycastResult>();
+			RaycastAll(new PointerEventData(this) { position = Input.GetTouch(0).position }, list);
+			if (list.Count == 0) { return; }
+			for (var t = list[0].gameObject.transform; t != null; t = t.parent)
+			{
+				var button = t.gameObject.GetComponent<UI.Button>();
+				if (button != null && button.enabled) { button.Press(); return; }
+				var toggle = t.gameObject.GetComponent<UI.Toggle>();
+				if (toggle != null && toggle.enabled) { toggle.Press(); return; }
+			}
 		}
 
 		public bool IsPointerOverGameObject()

@@ -14,7 +14,7 @@ namespace Host
 		/// <summary>Each place's map size in world units (100 pixels a unit).</summary>
 		public static readonly Dictionary<string, Vector2> Maps = new Dictionary<string, Vector2>
 		{
-			{ "BaseCampScene", new Vector2(24, 16) }, { "GrasslandScene", new Vector2(30, 20) },
+			{ "BaseCampScene", new Vector2(32, 18) }, { "GrasslandScene", new Vector2(30, 20) },
 			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(30, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
 			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 20) },
@@ -139,6 +139,9 @@ namespace Host
 			player.AddComponent<SpriteRenderer>().sprite = Sprite("player", 64, 96);
 
 			var state = player.AddComponent<PlayerMoveState>();
+			// PlayerMove comes before PlayerTouch: ApplicationPauseHandler saves through the first
+			// ApplicationPauseInterface on the player (position and place; the facing is saved each frame).
+			var move = player.AddComponent<PlayerMove>();
 			var touch = Add<PlayerTouch>(player, "_playerCenter", center);
 			var angle = Add<PlayerAngleAnimation>(player, "_animator", animator);
 
@@ -156,7 +159,7 @@ namespace Host
 			var footPrint = Add<PlayerFootPrintCreator>(player, "_parent", footParent, "_prefabLeft", left, "_prefabRight", right,
 				"_rightList", feet, "_leftList", new List<Vector3>(feet));
 
-			Add<PlayerMove>(player, "_moveState", state, "_arriveArrow", arrive, "_touch", touch, "_angleAnime", angle,
+			Set(move, "_moveState", state, "_arriveArrow", arrive, "_touch", touch, "_angleAnime", angle,
 				"_footPrint", footPrint, "_rigidbody", body, "_playerCenter", center, "_playerSpeed", 2f);
 			Add<PlayerCollider>(player, "_eventButton", Get<Button>("EventButton"), "_eventKeeper", Get<EventAreaKeeper>("EventAreaKeeper"),
 				"_buttonImageList", List(Sprite("button_door"), Sprite("button_fishing"), Sprite("button_event")));

@@ -32,6 +32,7 @@ public class DayTimeTextUpdator : MonoBehaviour
 			return;
 		}
 
+		this._dayText.text = this.createDayString ();
 		this._timeText.text = this.createTimeString ();
 		this.updateTimeGauge ();
 	}
@@ -43,7 +44,7 @@ public class DayTimeTextUpdator : MonoBehaviour
 		string str = "第" + (day + 1) + "天";
 
 		if (day + 1 < 10) {
-			str = "0" + str;
+			str = "第0" + (day + 1) + "天";
 		}
 
 		return str;

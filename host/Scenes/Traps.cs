@@ -1,0 +1,74 @@
+// GrasslandScene: the trap spots (J17). A TrapEventManager keeps each spot's trap, day and meat;
+// each "Trap" event area has a TrapEventHandler with its small and big trap images. The spots share
+// the select window (the bag, only traps pressable), the get window and the item keeper.
+using UnityEngine;
+using static Host.Build;
+
+namespace Host
+{
+	public static class Traps
+	{
+		/// <summary>The spots on the grassland map (world units).</summary>
+		public static readonly Vector2[] Spots = { new Vector2(3, -2), new Vector2(-3, -2) };
+
+		[ScenePart("GrasslandScene")]
+		static void Make()
+		{
+			var canvas = SceneCanvas;
+			var manager = Obj("TrapEventManager").AddComponent<TrapEventManager>();
+			var keeper = Obj("TrapInfoKeeper", canvas).AddComponent<ItemInfoKeeper>();
+			var selector = Add<TrapSelector>(Obj("TrapSelector"), "_smallSuccessPercent", 60f, "_bigSuccessPercent", 80f,
+				"_smallMeatList", List(Meat(Assets.Rabbit, 80f), Meat(Assets.Bird, 20f)),
+				"_bigMeatList", List(Meat(Assets.Rabbit, 40f), Meat(Assets.Bird, 60f)));
+
+			// The select window: the bag's items, only traps pressable; a trap shows its details with a use button.
+			var select = Window("TrapSelectWindow", canvas);
+			var title = Text("TrapSelectText", select.transform, 0, 450);
+			Add<StaticText>(title.gameObject, "_key", StaticTextKey.TEXTKEY.PLEASE_SELECT_TRAP, "_text", title);
+			var trapView = Window("TrapViewWindow", select.transform);
+			Add<ItemInfoUpdator>(trapView, "_infoKeeper", keeper, "_itemNameText", Text("TrapNameText", trapView.transform, 0, 250),
+				"_itemDescText", Text("TrapDescText", trapView.transform, 0, -100, "", 800, 120), "_itemImage", Image("TrapImage", trapView.transform, 0, 80, 200, 200));
+			var use = Button("TrapUseButton", trapView.transform, -150, -300, trapView, "SetActive", false);
+			use.onClick.AddPersistentListener(select, "SetActive", false);
+			Places.CloseButton("TrapBackButton", trapView, 150, -300);
+			var list = UI("TrapList", select.transform, 0, 0, 1200, 600);
+			var setter = Add<TrapButtonDataSetter>(select, "_mEvent", manager, "_infoKeeper", keeper, "_itemViewWindow", trapView);
+			Add<ItemPrefabCreator>(select, "_content", list, "_prefab", Fishing.ItemButton("TrapButton", typeof(TrapInfoViewButton), "touchTrapButton"), "_dataSetter", setter);
+			Add<DisableAllDelete>(select, "_history", list);
+			var close = Button("TrapCloseButton", select.transform, 0, -450, manager, "releaseTrap");
+			close.onClick.AddPersistentListener(select, "SetActive", false);
+
+			// The get window: the meat caught.
+			var get = Window("TrapGetWindow", canvas);
+			Add<ItemInfoUpdator>(get, "_infoKeeper", keeper, "_itemNameText", Text("MeatNameText", get.transform, 0, -150),
+				"_itemImage", Image("MeatImage", get.transform, 0, 50, 200, 200));
+			Places.CloseButton("TrapGetCloseButton", get);
+
+			var handlers = new System.Collections.Generic.List<TrapEventHandler>();
+			for (int i = 0; i < Spots.Length; i++)
+			{
+				var area = Places.AddEventArea("Trap", ConstData.EVENT_KIND.QUESTION, Spots[i].x, Spots[i].y);
+				handlers.Add(Add<TrapEventHandler>(area.gameObject, "_trapSmallInfo", Assets.Item(Assets.SmallTrap),
+					"_trapBigInfo", Assets.Item(Assets.BigTrap), "_trapSmall", TrapImage(area.transform, "SmallTrapImage", "trap_small"),
+					"_trapBig", TrapImage(area.transform, "BigTrapImage", "trap_big"), "_trapSelector", selector, "_mEvent", manager,
+					"_selectWindow", select, "_getWindow", get, "_infoKeeper", keeper));
+			}
+			Set(manager, "_trapList", handlers);
+		}
+
+		static TrapSelector.StructCatchMeat Meat(int item, float percent)
+		{
+			return Struct<TrapSelector.StructCatchMeat>("_meat", Assets.Item(item), "_percent", percent);
+		}
+
+		/// <summary>A trap shown at the spot (hidden until set): open, then closed once it has caught.</summary>
+		static TrapCloseImage TrapImage(Transform spot, string name, string sprite)
+		{
+			var go = Obj(name, spot);
+			var render = go.AddComponent<SpriteRenderer>();
+			render.sprite = Sprite(sprite + "_open", 64, 64);
+			go.SetActive(false);
+			return Add<TrapCloseImage>(go, "_openTrap", render.sprite, "_closeTrap", Sprite(sprite + "_close", 64, 64), "_render", render);
+		}
+	}
+}

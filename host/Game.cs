@@ -42,11 +42,14 @@ namespace Host
 			Input.Clear();
 		}
 
-		/// <summary>Presses the active UI control of that name if it is interactable, then runs a frame.</summary>
+		/// <summary>Presses the active UI control of that name if it is interactable, then runs a frame.
+		/// "NAME#N" picks the Nth of several controls of that name (list entries made from a prefab).</summary>
 		public static bool Click(string name)
 		{
+			int nth = 1, at = name.LastIndexOf('#');
+			if (at > 0 && int.TryParse(name.Substring(at + 1), out nth)) { name = name.Substring(0, at); } else { nth = 1; }
 			var control = Active().Where(o => o.name == name)
-				.Select(o => (Selectable)o.GetComponent<Button>() ?? o.GetComponent<Toggle>()).FirstOrDefault(s => s != null && s.isActiveAndEnabled);
+				.Select(o => (Selectable)o.GetComponent<Button>() ?? o.GetComponent<Toggle>()).Where(s => s != null && s.isActiveAndEnabled).Skip(nth - 1).FirstOrDefault();
 			if (control == null) { Console.WriteLine("host: no active control named " + name); return false; }
 			if (!control.IsInteractable()) { Console.WriteLine("host: " + name + " is not interactable"); return false; }
 			if (control is Button) { ((Button)control).Press(); } else { ((Toggle)control).Press(); }

@@ -42,11 +42,14 @@ namespace Host
 			Input.Clear();
 		}
 
-		/// <summary>Presses the active UI control of that name if it is interactable, then runs a frame.</summary>
+		/// <summary>Presses the active UI control of that name if it is interactable, then runs a frame.
+		/// "NAME#N" picks the N-th (from 0) of several controls of that name, such as item slots.</summary>
 		public static bool Click(string name)
 		{
+			int nth = 0, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) { name = name.Substring(0, hash); }
 			var control = Active().Where(o => o.name == name)
-				.Select(o => (Selectable)o.GetComponent<Button>() ?? o.GetComponent<Toggle>()).FirstOrDefault(s => s != null && s.isActiveAndEnabled);
+				.Select(o => (Selectable)o.GetComponent<Button>() ?? o.GetComponent<Toggle>()).Where(s => s != null && s.isActiveAndEnabled).Skip(nth).FirstOrDefault();
 			if (control == null) { Console.WriteLine("host: no active control named " + name); return false; }
 			if (!control.IsInteractable()) { Console.WriteLine("host: " + name + " is not interactable"); return false; }
 			if (control is Button) { ((Button)control).Press(); } else { ((Toggle)control).Press(); }

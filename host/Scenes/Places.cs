@@ -15,9 +15,10 @@ namespace Host
 		public static readonly Dictionary<string, Vector2> Maps = new Dictionary<string, Vector2>
 		{
 			{ "BaseCampScene", new Vector2(24, 16) }, { "GrasslandScene", new Vector2(30, 20) },
-			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(30, 20) },
+			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(32, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
 			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 20) },
+			{ "CaveScene", new Vector2(20, 16) },
 		};
 
 		[ScenePart("BaseCampScene", -50)] static void BaseCamp() { Make("BaseCampScene"); }
@@ -28,6 +29,7 @@ namespace Host
 		[ScenePart("SeaScene", -50)] static void Sea() { Make("SeaScene"); }
 		[ScenePart("HillScene", -50)] static void Hill() { Make("HillScene"); }
 		[ScenePart("WaterfallScene", -50)] static void Waterfall() { Make("WaterfallScene"); }
+		[ScenePart("CaveScene", -50)] static void Cave() { Make("CaveScene"); }
 
 		/// <summary>Adds an event area of the place: a trigger tagged EventArea at x, y that the
 		/// EventManager fills with the script rows of its name.</summary>

@@ -32,9 +32,17 @@ public abstract class GameTest : IDisposable
 		Assert.True(condition(), "condition not reached in " + seconds + " s");
 	}
 
-	/// <summary>Starts survival from the title and waits for the base camp (or the saved place).</summary>
-	protected static void StartSurvival(string scene = "BaseCampScene")
+	/// <summary>Starts survival from the title and waits for the base camp (or the saved place),
+	/// by default as a player who has already seen the start message (tutorial flags 0-4 saved).</summary>
+	protected static void StartSurvival(string scene = "BaseCampScene", bool startMessageSeen = true)
 	{
+		if (startMessageSeen)
+		{
+			var key = DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL;
+			var flags = ES2.LoadList<bool>(key);
+			for (int i = 0; i < 5; i++) { flags[i] = true; }
+			ES2.Save<bool>(flags, key);
+		}
 		Assert.True(Game.Click("SurvivalButton"));
 		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
 	}

@@ -36,7 +36,7 @@ public class StoryEventTests : GameTest
 	[Fact]
 	public void StartMessageShowsTheFourTutorialsOnceAtTheFirstArrival()
 	{
-		StartSurvival();
+		StartSurvival(startMessageSeen: false);
 		WaitUntil(() => Shows("MessageWindow"), 2);
 		Assert.Equal("……这里是哪里？", Said());
 		Next(); Next(); Next();

@@ -11,7 +11,7 @@ public class TrapTests : GameTest
 	ItemBagDataHandler Bag { get { return AllDataAccessor.Instance.getBagHandler(); } }
 
 	/// <summary>Enters the grassland standing on a spot (survival starts there the first time) and opens its event.</summary>
-	static void AtSpot(int spot, bool start = false)
+	static void AtSpot(int spot, bool start = false, int? seed = null)
 	{
 		var p = Traps.Spots[spot];
 		ES2.Save(new Vector3(p.x, p.y + 0.5f, 0), Player(DataKey.TAG_PLAYER_POSITION));
@@ -23,6 +23,7 @@ public class TrapTests : GameTest
 			WaitUntil(() => !FadeManager.Instance.isFading);
 		}
 		WaitUntil(() => Game.Find("EventButton").GetComponent<Button>().enabled);
+		if (seed.HasValue) { Random.InitState(seed.Value); }
 		Assert.True(Game.Click("EventButton"));
 		Game.Wait(0.5f);
 	}
@@ -58,8 +59,7 @@ public class TrapTests : GameTest
 		Next();
 
 		NextDays(1);
-		Random.InitState(Catch);
-		AtSpot(0);
+		AtSpot(0, seed: Catch);
 		Assert.Equal("trap_small_close", Game.Find("SmallTrapImage").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal("陷阱合上了！", Message());
 		Next();
@@ -106,8 +106,7 @@ public class TrapTests : GameTest
 		Assert.Equal(new[] { 1, 2 }, Saved(DataKey.TAG_EVENT_TRAP));
 
 		NextDays(2);
-		Random.InitState(Catch);
-		AtSpot(0);
+		AtSpot(0, seed: Catch);
 		Assert.Equal("陷阱合上了……\n可是什么都没抓到。", Message());
 		Next();
 		Assert.Equal(0, Bag.getBagCount());
@@ -123,14 +122,12 @@ public class TrapTests : GameTest
 		Next();
 		for (int i = 0; i < 16; i++) { Bag.addItem(Assets.Stone); }
 		NextDays(1);
-		Random.InitState(Catch);
-		AtSpot(0);
+		AtSpot(0, seed: Catch);
 		Next();
 		Assert.Equal("背包满了。\n整理一下背包再来吧。", Message());
 		Next();
 		Bag.removeItem(Assets.Stone);
-		Random.InitState(Miss);
-		AtSpot(0);
+		AtSpot(0, seed: Miss);
 		Next();
 		Next();
 		Assert.Equal("兔肉", Game.Find("MeatNameText").GetComponent<Text>().text);

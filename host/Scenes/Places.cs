@@ -17,7 +17,7 @@ namespace Host
 			{ "BaseCampScene", new Vector2(24, 16) }, { "GrasslandScene", new Vector2(30, 20) },
 			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(30, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
-			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 20) },
+			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 32) },
 		};
 
 		[ScenePart("BaseCampScene", -50)] static void BaseCamp() { Make("BaseCampScene"); }

@@ -17,7 +17,7 @@ namespace Host
 			{ "BaseCampScene", new Vector2(32, 18) }, { "GrasslandScene", new Vector2(30, 20) },
 			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(32, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
-			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 20) },
+			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 32) },
 			{ "CaveScene", new Vector2(20, 16) },
 		};
 

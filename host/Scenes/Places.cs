@@ -55,6 +55,8 @@ namespace Host
 			var map = Obj("MapImage");
 			map.AddComponent<SpriteRenderer>().sprite = Sprite(scene + "_map", (int)(size.x * 100), (int)(size.y * 100));
 			Named["MapImage"] = map;
+			// The player comes before the canvas, so its touch sees a message window before a tap closes it.
+			MakePlayer(scene);
 
 			var camera = Obj("Main Camera");
 			camera.tag = "MainCamera";
@@ -69,7 +71,8 @@ namespace Host
 			zoomButton.onClick.AddPersistentListener(Add<ZoomButton>(zoomButton.gameObject, "_mainCamera", cam), "clickZoomButton");
 
 			MakeEventMachinery(canvas);
-			MakePlayer(scene);
+			Add<PlayerCollider>(Get<GameObject>("Player"), "_eventButton", Get<Button>("EventButton"), "_eventKeeper", Get<EventAreaKeeper>("EventAreaKeeper"),
+				"_buttonImageList", List(Sprite("button_door"), Sprite("button_fishing"), Sprite("button_event")));
 			if (scene == "BaseCampScene") { Named["ItemBoxData"] = Obj("ItemBoxData").AddComponent<ItemBoxDataHandler>(); }
 		}
 
@@ -163,8 +166,6 @@ namespace Host
 
 			Set(move, "_moveState", state, "_arriveArrow", arrive, "_touch", touch, "_angleAnime", angle,
 				"_footPrint", footPrint, "_rigidbody", body, "_playerCenter", center, "_playerSpeed", 2f);
-			Add<PlayerCollider>(player, "_eventButton", Get<Button>("EventButton"), "_eventKeeper", Get<EventAreaKeeper>("EventAreaKeeper"),
-				"_buttonImageList", List(Sprite("button_door"), Sprite("button_fishing"), Sprite("button_event")));
 			player.AddComponent<ApplicationPauseHandler>();
 		}
 	}

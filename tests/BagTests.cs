@@ -40,9 +40,11 @@ public class BagTests : GameTest
 	}
 
 	/// <summary>The item sprite a bag slot shows, null when empty.</summary>
+	static GameObject BagSlot(int i) { return Game.Active().Where(o => o.name == "BagSlot(Clone)").ElementAtOrDefault(i); }
+
 	static string Slot(int i)
 	{
-		var image = Game.Find("BagSlot" + i).transform.Find("ItemImage").GetComponent<Image>();
+		var image = BagSlot(i).transform.Find("ItemImage").GetComponent<Image>();
 		return image.color.a > 0 ? image.sprite.name : null;
 	}
 
@@ -89,11 +91,11 @@ public class BagTests : GameTest
 		AllDataAccessor.Instance.getHungry().addHungry(-50, true);
 		OpenBag(Assets.Branch, Assets.Water);
 		Assert.Equal(new[] { "item3", "item8", null }, new[] { Slot(0), Slot(1), Slot(2) });
-		Assert.Null(Game.Find("BagSlot16"));
-		Assert.True(Game.Find("BagSlot1").transform.Find("EatLabel").gameObject.activeSelf);
-		Assert.False(Game.Find("BagSlot0").transform.Find("EatLabel").gameObject.activeSelf);
+		Assert.Null(BagSlot(16));
+		Assert.True(BagSlot(1).transform.Find("EatLabel").gameObject.activeSelf);
+		Assert.False(BagSlot(0).transform.Find("EatLabel").gameObject.activeSelf);
 
-		Assert.True(Game.Click("BagSlot1"));
+		Assert.True(Game.Click("BagSlot(Clone)#1"));
 		Assert.Equal("瓶装水", Game.Find("ItemInfoNameText").GetComponent<Text>().text);
 		Assert.Equal("装满清水的瓶子。\n喝完会剩下空瓶。", Game.Find("ItemInfoDescText").GetComponent<Text>().text);
 		Assert.Equal("item8", Game.Find("ItemInfoImage").GetComponent<Image>().sprite.name);
@@ -169,15 +171,15 @@ public class BagTests : GameTest
 	{
 		StartSurvival();
 		OpenBag(Assets.EmptyBottle, Assets.Water, Assets.Branch);
-		Assert.True(Game.Click("BagSlot0"));
+		Assert.True(Game.Click("BagSlot(Clone)#0"));
 		Assert.False(Game.Find("EatButton").GetComponent<Button>().interactable);
 		Assert.False(Game.Find("DeleteButton").GetComponent<Button>().interactable);
 		Assert.False(Shows("EnergyWindow"));
 		Assert.True(Game.Click("ItemBackButton"));
-		Assert.True(Game.Click("BagSlot2"));
+		Assert.True(Game.Click("BagSlot(Clone)#2"));
 		Assert.False(Game.Find("EatButton").GetComponent<Button>().interactable);
 		Assert.True(Game.Click("DeleteButton"));
-		Assert.True(Game.Click("BagSlot1"));
+		Assert.True(Game.Click("BagSlot(Clone)#1"));
 		Assert.True(Game.Click("DeleteButton"));
 		Assert.Equal(new[] { Assets.EmptyBottle, Assets.EmptyBottle }, SavedBag());
 		Assert.Equal(new[] { "item7", "item7", null }, new[] { Slot(0), Slot(1), Slot(2) });

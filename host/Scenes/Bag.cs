@@ -25,7 +25,7 @@ namespace Host
 
 			// The slot grid (a layout group in the scene): 4 by 4 slots of 160 pixels.
 			var content = UI("BagContent", bag.transform, 0, 60, 640, 640);
-			Add<SlotGrid>(content, "prefix", "BagSlot", "columns", 4, "cell", new Vector2(160, 160));
+			Add<GridLayoutGroup>(content, "cellSize", new Vector2(140, 140), "spacing", new Vector2(20, 20), "constraintCount", 4);
 			var slot = SlotPrefab();
 
 			var item = Window("ItemWindow", ui);
@@ -104,27 +104,6 @@ namespace Host
 		static void Message(GameObject window, string name, StaticTextKey.TEXTKEY key)
 		{
 			Add<StaticText>(window, "_key", key, "_text", Text(name, window.transform, 0, 100, "", 800, 120));
-		}
-	}
-
-	/// <summary>The scene's grid layout group: places the children in rows and names them by place
-	/// (prefix0, prefix1, ...), so a player can click a slot by name.</summary>
-	public class SlotGrid : MonoBehaviour
-	{
-		public string prefix;
-		public int columns = 4;
-		public Vector2 cell;
-
-		void LateUpdate()
-		{
-			int i = 0;
-			float left = -(columns - 1) * cell.x / 2;
-			foreach (Transform child in transform)
-			{
-				child.localPosition = new Vector3(left + (i % columns) * cell.x, (columns - 1) * cell.y / 2 - (i / columns) * cell.y, 0);
-				child.gameObject.name = prefix + i;
-				i++;
-			}
 		}
 	}
 }

@@ -63,8 +63,8 @@ namespace Host
 			Back(pullOutButton, pullOut, boxContent);
 			Back(Button("PullOutBackButton", pullOut.transform, 150, -350), pullOut, boxContent);
 
-			bagContent.AddComponent<SlotGrid>();
-			boxContent.AddComponent<SlotGrid>();
+			Add<GridLayoutGroup>(bagContent, "cellSize", new Vector2(160, 130), "spacing", new Vector2(20, 20), "constraintCount", 4);
+			Add<GridLayoutGroup>(boxContent, "cellSize", new Vector2(160, 130), "spacing", new Vector2(20, 20), "constraintCount", 4);
 			Add<DisableAllDelete>(bagContent, "_history", bagContent);
 			var bagSetter = Add<BagItemButtonDataSetter>(bagContent, "_itemInfoWindow", deposit, "_bagWindow", bagContent, "_infoKeeper", keeper);
 			Add<ItemPrefabCreator>(bagContent, "_content", bagContent, "_prefab", Slot("BagSlot"), "_dataSetter", bagSetter);
@@ -172,17 +172,6 @@ namespace Host
 		{
 			button.onClick.AddPersistentListener(window, "SetActive", false);
 			button.onClick.AddPersistentListener(content, "SetActive", true);
-		}
-
-		/// <summary>Stands in for the slot content's grid layout: its children 4 to a row, 16 to a page
-		/// (a page change makes the new slots before the old ones are gone at the frame's end).</summary>
-		public class SlotGrid : MonoBehaviour
-		{
-			void LateUpdate()
-			{
-				int i = 0;
-				foreach (Transform t in transform) { t.localPosition = new Vector3((i % 4 - 1.5f) * 180, (1.5f - i % 16 / 4) * 150, 0); i++; }
-			}
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Host
 			var panel = UI("LibraryPanel", window.transform, 0, 20, 900, 760);
 			panel.SetActive(false);
 			var content = UI("LibraryContent", panel.transform, 0, 40, 800, 600);
-			content.AddComponent<ItemBox.SlotGrid>();
+			Add<GridLayoutGroup>(content, "cellSize", new Vector2(160, 130), "spacing", new Vector2(20, 20), "constraintCount", 4);
 
 			var info = ItemBox.DetailWindow("LibraryInfoWindow", window, keeper);
 			Button("LibraryBackButton", info.transform, 0, -350, info, "SetActive", false);

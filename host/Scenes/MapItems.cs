@@ -35,6 +35,13 @@ namespace Host
 			Make((Assets.Coconut, 80, -4, 3), (Assets.Stone, 100, 5, -3), (Assets.Worm, 40, -7, -4), (Assets.EmptyBottle, 100, 6, 4));
 		}
 
+		/// <summary>The hill's oil flowers, which the robot's tank takes.</summary>
+		[ScenePart("HillScene", -40)]
+		static void Hill()
+		{
+			Make((Assets.OilFlower, 100, -2, -4), (Assets.OilFlower, 80, 2, -6), (Assets.OilFlower, 60, 10, -2), (Assets.Berry, 50, -9, -3));
+		}
+
 		/// <summary>The place's creator: item number, drop percent and marker position (x, y).</summary>
 		static void Make(params (int item, float percent, float x, float y)[] items)
 		{

@@ -76,7 +76,8 @@ namespace Host
 			if (scene == "BaseCampScene") { Named["ItemBoxData"] = Obj("ItemBoxData").AddComponent<ItemBoxDataHandler>(); }
 		}
 
-		static void MakeEventMachinery(Transform canvas)
+		/// <summary>The event button, the message and select windows, the area keeper and the EventManager.</summary>
+		public static void MakeEventMachinery(Transform canvas)
 		{
 			var keeper = Obj("EventAreaKeeper").AddComponent<EventAreaKeeper>();
 			Named["EventAreaKeeper"] = keeper;

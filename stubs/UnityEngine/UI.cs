@@ -295,21 +295,38 @@ namespace UnityEngine.EventSystems
 			foreach (var c in t._children.ToArray()) { Collect(c, p, hits); }
 		}
 
-		/// <summary>A touch that ends over the UI clicks the topmost control under it (a button or
-		/// toggle on the hit object or its parents), as the input module does.</summary>
+		/// <summary>The control a touch began on; only a touch that ends on it again clicks it.</summary>
+		GameObject _pressed;
+
+		/// <summary>A touch that begins and ends over the same control clicks it (the topmost button or
+		/// toggle under it, on the hit object or its parents), as the input module does.</summary>
 		internal void Process()
 		{
-			if (Input.touchCount == 0 || Input.GetTouch(0).phase != TouchPhase.Ended) { return; }
+			if (Input.touchCount == 0) { return; }
+			var touch = Input.GetTouch(0);
+			if (touch.phase != TouchPhase.Began && touch.phase != TouchPhase.Ended) { return; }
+			var control = ControlAt(touch.position);
+			if (touch.phase == TouchPhase.Began) { _pressed = control; return; }
+			var pressed = _pressed;
+			_pressed = null;
+			if (control == null || control != pressed) { return; }
+			var button = control.GetComponent<UI.Button>();
+			if (button != null) { button.Press(); } else { control.GetComponent<UI.Toggle>().Press(); }
+		}
+
+		GameObject ControlAt(Vector2 position)
+		{
 			var list = new List<RaycastResult>();
-			RaycastAll(new PointerEventData(this) { position = Input.GetTouch(0).position }, list);
-			if (list.Count == 0) { return; }
+			RaycastAll(new PointerEventData(this) { position = position }, list);
+			if (list.Count == 0) { return null; }
 			for (var t = list[0].gameObject.transform; t != null; t = t.parent)
 			{
 				var button = t.gameObject.GetComponent<UI.Button>();
-				if (button != null && button.enabled) { button.Press(); return; }
+				if (button != null && button.enabled) { return t.gameObject; }
 				var toggle = t.gameObject.GetComponent<UI.Toggle>();
-				if (toggle != null && toggle.enabled) { toggle.Press(); return; }
+				if (toggle != null && toggle.enabled) { return t.gameObject; }
 			}
+			return null;
 		}
 
 		public bool IsPointerOverGameObject()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +18,7 @@ public class DebugThroughDiskEventDtailHandler : BaseDebugEventDetailHandler {
 	public override void changeEvent (bool state) {
 		// Both the into-pond and come-out disk flags follow one state.
 		ES2.Save<bool> (state, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_INTO_POND_DISK);
-		ES2.Save<bool> (state, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_COME_OUT_DISK);
+		ES2.Save<bool> (new List<bool> { state, state, state }, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_COME_OUT_DISK);
 		_eventState = state;
 	}
 }

@@ -54,7 +54,7 @@ namespace Host
 		}
 
 		/// <summary>A map item: a trigger circle, its sprite and its name, which shows when picked up.</summary>
-		static GameObject ItemPrefab<T>(string name) where T : BaseOnMapItemObject
+		public static GameObject ItemPrefab<T>(string name) where T : BaseOnMapItemObject
 		{
 			return Prefab(name, go =>
 			{

@@ -18,7 +18,8 @@ namespace Host
 			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(32, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
 			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 32) },
-			{ "CaveScene", new Vector2(20, 16) },
+			{ "CaveScene", new Vector2(20, 16) }, { "PondScene", new Vector2(20, 16) },
+			{ "Ruin1Scene", new Vector2(20, 16) }, { "Ruin2Scene", new Vector2(20, 16) },
 		};
 
 		[ScenePart("BaseCampScene", -50)] static void BaseCamp() { Make("BaseCampScene"); }
@@ -30,6 +31,9 @@ namespace Host
 		[ScenePart("HillScene", -50)] static void Hill() { Make("HillScene"); }
 		[ScenePart("WaterfallScene", -50)] static void Waterfall() { Make("WaterfallScene"); }
 		[ScenePart("CaveScene", -50)] static void Cave() { Make("CaveScene"); }
+		[ScenePart("PondScene", -50)] static void Pond() { Make("PondScene"); }
+		[ScenePart("Ruin1Scene", -50)] static void Ruin1() { Make("Ruin1Scene"); }
+		[ScenePart("Ruin2Scene", -50)] static void Ruin2() { Make("Ruin2Scene"); }
 
 		/// <summary>Adds an event area of the place: a trigger tagged EventArea at x, y that the
 		/// EventManager fills with the script rows of its name.</summary>

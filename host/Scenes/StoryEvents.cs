@@ -13,7 +13,7 @@ namespace Host
 	public static class StoryEvents
 	{
 		/// <summary>A scenery object with a placeholder sprite and, when given a size, a solid box.</summary>
-		static GameObject Thing(string name, float x, float y, int w, int h, bool solid, bool visible = true)
+		public static GameObject Thing(string name, float x, float y, int w, int h, bool solid, bool visible = true)
 		{
 			var go = Obj(name, null, x, y);
 			var r = go.AddComponent<SpriteRenderer>();

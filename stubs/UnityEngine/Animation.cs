@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): animators keep the state played and their
 // parameters; a clip's animation events call their method on the animator's object when the clip
-// time passes them (the host gives each clip its length and events, as the animation assets do).
+// time passes them (the host gives each clip its length and events, as the animation assets do);
+// its local position curves move the object while it plays.
 using System;
 using System.Collections.Generic;
 
@@ -25,6 +26,60 @@ namespace UnityEngine
 			this.length = length;
 			this.loop = loop;
 			if (endEvent != null) { events.Add(new AnimationEvent { time = length, functionName = endEvent }); }
+		}
+
+		[NonSerialized] internal readonly List<(string path, string property, AnimationCurve curve)> _curves = new List<(string, string, AnimationCurve)>();
+
+		/// <summary>Animates a property of the object at the path; here the Transform's localPosition.x, .y or .z.</summary>
+		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+		{
+			_curves.Add((relativePath, propertyName, curve));
+		}
+
+		internal void Sample(GameObject go, float time)
+		{
+			foreach (var (path, property, curve) in _curves)
+			{
+				var t = string.IsNullOrEmpty(path) ? go.transform : go.transform.Find(path);
+				if (t == null) { continue; }
+				var p = t.localPosition;
+				var v = curve.Evaluate(time);
+				if (property == "localPosition.x") { p.x = v; } else if (property == "localPosition.y") { p.y = v; } else if (property == "localPosition.z") { p.z = v; }
+				t.localPosition = p;
+			}
+		}
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	/// <summary>A curve through its keys, straight between them (as AnimationCurve.Linear makes).</summary>
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+		}
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0) { return 0; }
+			if (time <= keys[0].time) { return keys[0].value; }
+			for (int i = 1; i < keys.Length; i++)
+			{
+				if (time <= keys[i].time)
+				{
+					var a = keys[i - 1];
+					var b = keys[i];
+					return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
+				}
+			}
+			return keys[keys.Length - 1].value;
 		}
 	}
 
@@ -64,6 +119,7 @@ namespace UnityEngine
 			var clip = _current;
 			var before = _time;
 			_time += dt * speed;
+			clip.Sample(gameObject, Mathf.Min(_time, clip.length));
 			foreach (var e in clip.events.ToArray())
 			{
 				if (e.time > before && e.time <= _time + 1e-5f && _current == clip)

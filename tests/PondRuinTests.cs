@@ -32,7 +32,7 @@ public class PondRuinTests : GameTest
 		Next();
 		Assert.True(Game.Click("YesButton"));
 		Game.Wait(0.3f);
-		Assert.True(Game.Click("ThrowSlot" + slot));
+		Assert.True(Game.Click("ThrowButton(Clone)#" + slot));
 		Assert.True(Game.Click(ok));
 		Assert.True(Shows("EventGuard"));
 		WaitUntil(() => Shows("MessageWindow"), 8);
@@ -64,7 +64,7 @@ public class PondRuinTests : GameTest
 		Next();
 		Assert.True(Game.Click("YesButton"));
 		Game.Wait(0.3f);
-		var usable = Enumerable.Range(0, 4).Select(i => Game.Find("ThrowSlot" + i).GetComponent<Button>().interactable);
+		var usable = Enumerable.Range(0, 4).Select(i => Game.Active().Where(o => o.name == "ThrowButton(Clone)").ElementAt(i).GetComponent<Button>().interactable);
 		Assert.Equal(new[] { true, true, false, false }, usable);
 		Assert.True(Game.Click("ThrowCloseButton"));
 		Game.Wait(0.5f);

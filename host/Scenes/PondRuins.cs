@@ -120,7 +120,7 @@ namespace Host
 			}
 			Places.CloseButton("ThrowBackButton", view, 150, -300);
 			var list = UI("ThrowList", window.transform, 0, 0, 640, 640);
-			Add<SlotGrid>(list, "prefix", "ThrowSlot", "columns", 4, "cell", new Vector2(160, 160));
+			Add<GridLayoutGroup>(list, "cellSize", new Vector2(140, 140), "spacing", new Vector2(20, 20), "constraintCount", 4);
 			var setter = Add<IntoPondButtonDataSetter>(window, "_intoPondEvent", handler, "_infoKeeper", keeper, "_itemViewWindow", view, "_okButtons", ok);
 			Add<ItemPrefabCreator>(window, "_content", list, "_prefab", Fishing.ItemButton("ThrowButton", typeof(IntoPondInfoViewButton), "touchIntoPondItemButton"), "_dataSetter", setter);
 			Add<DisableAllDelete>(window, "_history", list);

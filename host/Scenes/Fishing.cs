@@ -2,6 +2,7 @@
 // selector listing the bag, the casting show (PlayerFishing on the player, the splash, the fishing
 // button) and the view of the catch.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Build;
@@ -55,31 +56,47 @@ namespace Host
 			Places.CloseButton("FishingViewCloseButton", view);
 
 			// The rod selector: the bag's items, only rods pressable; a rod shows its details with a use button.
-			var rods = Window("RodSelectWindow", canvas);
-			var title = Text("RodSelectText", rods.transform, 0, 450);
-			Add<StaticText>(title.gameObject, "_key", StaticTextKey.TEXTKEY.PLEASE_SELECT_ROD, "_text", title);
-			var keeper = rods.AddComponent<ItemInfoKeeper>();
-			var rodView = Window("RodViewWindow", rods.transform);
-			Add<ItemInfoUpdator>(rodView, "_infoKeeper", keeper, "_itemNameText", Text("RodNameText", rodView.transform, 0, 250),
-				"_itemDescText", Text("RodDescText", rodView.transform, 0, -100, "", 800, 120), "_itemImage", Image("RodImage", rodView.transform, 0, 80, 200, 200));
-			var use = Button("RodUseButton", rodView.transform, -150, -300, rodView, "SetActive", false);
-			use.onClick.AddPersistentListener(rods, "SetActive", false);
-			Places.CloseButton("RodBackButton", rodView, 150, -300);
-			var list = UI("RodList", rods.transform, 0, 0, 1200, 600);
-			var setter = Add<FishingRodButtonDataSetter>(rods, "_fishingEvent", handler, "_infoKeeper", keeper, "_itemViewWindow", rodView);
-			Add<ItemPrefabCreator>(rods, "_content", list, "_prefab", ItemButton("RodButton", typeof(FishingInfoViewButton), "touchFishingRodButton"), "_dataSetter", setter);
-			Add<DisableAllDelete>(rods, "_history", list);
-			var close = Button("RodCloseButton", rods.transform, 0, -450, handler, "cancelRod");
-			close.onClick.AddPersistentListener(rods, "SetActive", false);
+			var rods = SelectWindow("RodSelectWindow", "Rod", StaticTextKey.TEXTKEY.PLEASE_SELECT_ROD, null, handler, "cancelRod", "RodUseButton");
+			var setter = Add<FishingRodButtonDataSetter>(rods.window, "_fishingEvent", handler, "_infoKeeper", rods.keeper, "_itemViewWindow", rods.view);
+			Add<ItemPrefabCreator>(rods.window, "_content", rods.list, "_prefab", ItemButton("RodButton", typeof(FishingInfoViewButton), "touchFishingRodButton"), "_dataSetter", setter);
 
 			Set(handler, "_rods", List(Assets.Item(Assets.WoodRod), Assets.Item(Assets.BambooRod), Assets.Item(Assets.LegendRod)),
 				"_mimizu", Assets.Item(Assets.Worm), "_selector", selector, "_dontTouchArea", dontTouch.gameObject,
 				"_fishingButton", fishingButton, "_fishingView", view, "_fishImage", fishImage, "_fishName", fishName,
-				"_rodSelector", rods, "_splash", splashAnimator);
+				"_rodSelector", rods.window, "_splash", splashAnimator);
 		}
 
 		/// <summary>The button prefab of a bag list (ItemPrefabCreator): an "ItemImage" and an eat label
 		/// inside, its click calling the view button's method.</summary>
+		/// <summary>A window choosing an item of the bag (fishing rods, traps, what to throw in the pond):
+		/// the list the caller fills through its data setter, the chosen item's view with its use buttons
+		/// (each closes the window), a back button, and a close button calling the event's cancel.</summary>
+		public static (GameObject window, GameObject view, GameObject list, ItemInfoKeeper keeper, List<GameObject> uses) SelectWindow(
+			string name, string prefix, StaticTextKey.TEXTKEY title, ItemInfoKeeper keeper, UnityEngine.Object cancelTarget, string cancel, params string[] useButtons)
+		{
+			var window = Window(name, SceneCanvas);
+			var text = Text(prefix + "SelectText", window.transform, 0, 450);
+			Add<StaticText>(text.gameObject, "_key", title, "_text", text);
+			keeper = keeper ?? window.AddComponent<ItemInfoKeeper>();
+			var view = Window(prefix + "ViewWindow", window.transform);
+			Add<ItemInfoUpdator>(view, "_infoKeeper", keeper, "_itemNameText", Text(prefix + "NameText", view.transform, 0, 250),
+				"_itemDescText", Text(prefix + "DescText", view.transform, 0, -100, "", 800, 120), "_itemImage", Image(prefix + "Image", view.transform, 0, 80, 200, 200));
+			var uses = new List<GameObject>();
+			foreach (var useName in useButtons)
+			{
+				var use = Button(useName, view.transform, -150, -300, view, "SetActive", false);
+				use.onClick.AddPersistentListener(window, "SetActive", false);
+				uses.Add(use.gameObject);
+			}
+			Places.CloseButton(prefix + "BackButton", view, 150, -300);
+			var list = UI(prefix + "List", window.transform, 0, 0, 640, 640);
+			Add<GridLayoutGroup>(list, "cellSize", new Vector2(140, 140), "spacing", new Vector2(20, 20), "constraintCount", 4);
+			Add<DisableAllDelete>(window, "_history", list);
+			var close = Button(prefix + "CloseButton", window.transform, 0, -450, cancelTarget, cancel);
+			close.onClick.AddPersistentListener(window, "SetActive", false);
+			return (window, view, list, keeper, uses);
+		}
+
 		public static GameObject ItemButton(string name, Type viewButton, string method)
 		{
 			var was = EngineHost.CreatingAssets;

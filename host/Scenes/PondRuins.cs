@@ -104,29 +104,10 @@ namespace Host
 		/// can go), a chosen item's view with the OK button of the pond's kind, and the close button.</summary>
 		static GameObject ThrowWindow(string name, IntoPondBaseEventHandler handler)
 		{
-			var window = Window(name, SceneCanvas);
-			var title = Text("ThrowSelectText", window.transform, 0, 450);
-			Add<StaticText>(title.gameObject, "_key", StaticTextKey.TEXTKEY.PLEASE_SELECT_THROUGH, "_text", title);
-			var keeper = window.AddComponent<ItemInfoKeeper>();
-			var view = Window("ThrowViewWindow", window.transform);
-			Add<ItemInfoUpdator>(view, "_infoKeeper", keeper, "_itemNameText", Text("ThrowNameText", view.transform, 0, 250),
-				"_itemDescText", Text("ThrowDescText", view.transform, 0, -100, "", 800, 120), "_itemImage", Image("ThrowImage", view.transform, 0, 80, 200, 200));
-			var ok = new List<GameObject>();
-			foreach (var okName in new[] { "DiskOKButton", "RodOKButton" })
-			{
-				var b = Button(okName, view.transform, -150, -300, view, "SetActive", false);
-				b.onClick.AddPersistentListener(window, "SetActive", false);
-				ok.Add(b.gameObject);
-			}
-			Places.CloseButton("ThrowBackButton", view, 150, -300);
-			var list = UI("ThrowList", window.transform, 0, 0, 640, 640);
-			Add<GridLayoutGroup>(list, "cellSize", new Vector2(140, 140), "spacing", new Vector2(20, 20), "constraintCount", 4);
-			var setter = Add<IntoPondButtonDataSetter>(window, "_intoPondEvent", handler, "_infoKeeper", keeper, "_itemViewWindow", view, "_okButtons", ok);
-			Add<ItemPrefabCreator>(window, "_content", list, "_prefab", Fishing.ItemButton("ThrowButton", typeof(IntoPondInfoViewButton), "touchIntoPondItemButton"), "_dataSetter", setter);
-			Add<DisableAllDelete>(window, "_history", list);
-			var close = Button("ThrowCloseButton", window.transform, 0, -450, handler, "cancelSelect");
-			close.onClick.AddPersistentListener(window, "SetActive", false);
-			return window;
+			var throwing = Fishing.SelectWindow(name, "Throw", StaticTextKey.TEXTKEY.PLEASE_SELECT_THROUGH, null, handler, "cancelSelect", "DiskOKButton", "RodOKButton");
+			var setter = Add<IntoPondButtonDataSetter>(throwing.window, "_intoPondEvent", handler, "_infoKeeper", throwing.keeper, "_itemViewWindow", throwing.view, "_okButtons", throwing.uses);
+			Add<ItemPrefabCreator>(throwing.window, "_content", throwing.list, "_prefab", Fishing.ItemButton("ThrowButton", typeof(IntoPondInfoViewButton), "touchIntoPondItemButton"), "_dataSetter", setter);
+			return throwing.window;
 		}
 
 		[ScenePart("Ruin1Scene", 1)]

@@ -22,21 +22,9 @@ namespace Host
 				"_bigMeatList", List(Meat(Assets.Rabbit, 40f), Meat(Assets.Bird, 60f)));
 
 			// The select window: the bag's items, only traps pressable; a trap shows its details with a use button.
-			var select = Window("TrapSelectWindow", canvas);
-			var title = Text("TrapSelectText", select.transform, 0, 450);
-			Add<StaticText>(title.gameObject, "_key", StaticTextKey.TEXTKEY.PLEASE_SELECT_TRAP, "_text", title);
-			var trapView = Window("TrapViewWindow", select.transform);
-			Add<ItemInfoUpdator>(trapView, "_infoKeeper", keeper, "_itemNameText", Text("TrapNameText", trapView.transform, 0, 250),
-				"_itemDescText", Text("TrapDescText", trapView.transform, 0, -100, "", 800, 120), "_itemImage", Image("TrapImage", trapView.transform, 0, 80, 200, 200));
-			var use = Button("TrapUseButton", trapView.transform, -150, -300, trapView, "SetActive", false);
-			use.onClick.AddPersistentListener(select, "SetActive", false);
-			Places.CloseButton("TrapBackButton", trapView, 150, -300);
-			var list = UI("TrapList", select.transform, 0, 0, 1200, 600);
-			var setter = Add<TrapButtonDataSetter>(select, "_mEvent", manager, "_infoKeeper", keeper, "_itemViewWindow", trapView);
-			Add<ItemPrefabCreator>(select, "_content", list, "_prefab", Fishing.ItemButton("TrapButton", typeof(TrapInfoViewButton), "touchTrapButton"), "_dataSetter", setter);
-			Add<DisableAllDelete>(select, "_history", list);
-			var close = Button("TrapCloseButton", select.transform, 0, -450, manager, "releaseTrap");
-			close.onClick.AddPersistentListener(select, "SetActive", false);
+			var select = Fishing.SelectWindow("TrapSelectWindow", "Trap", StaticTextKey.TEXTKEY.PLEASE_SELECT_TRAP, keeper, manager, "releaseTrap", "TrapUseButton");
+			var setter = Add<TrapButtonDataSetter>(select.window, "_mEvent", manager, "_infoKeeper", keeper, "_itemViewWindow", select.view);
+			Add<ItemPrefabCreator>(select.window, "_content", select.list, "_prefab", Fishing.ItemButton("TrapButton", typeof(TrapInfoViewButton), "touchTrapButton"), "_dataSetter", setter);
 
 			// The get window: the meat caught.
 			var get = Window("TrapGetWindow", canvas);
@@ -51,7 +39,7 @@ namespace Host
 				handlers.Add(Add<TrapEventHandler>(area.gameObject, "_trapSmallInfo", Assets.Item(Assets.SmallTrap),
 					"_trapBigInfo", Assets.Item(Assets.BigTrap), "_trapSmall", TrapImage(area.transform, "SmallTrapImage", "trap_small"),
 					"_trapBig", TrapImage(area.transform, "BigTrapImage", "trap_big"), "_trapSelector", selector, "_mEvent", manager,
-					"_selectWindow", select, "_getWindow", get, "_infoKeeper", keeper));
+					"_selectWindow", select.window, "_getWindow", get, "_infoKeeper", keeper));
 			}
 			Set(manager, "_trapList", handlers);
 		}

@@ -47,6 +47,15 @@ public abstract class GameTest : IDisposable
 		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
 	}
 
+	/// <summary>Starts a new session at the title and goes to the mode's saved place.</summary>
+	protected void StartAt(string scene, bool free)
+	{
+		Game.Boot(SaveDir);
+		ES2.Save(scene, DataKey.DATAKEY_PLAYER_INFO + (free ? "Free" : "Survival") + DataKey.TAG_PLAYER_SCENE);
+		Assert.True(Game.Click(free ? "FreeButton" : "SurvivalButton"));
+		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
+	}
+
 	protected static string Player(string tag) { return ModeKey(DataKey.DATAKEY_PLAYER_INFO) + tag; }
 	protected static string ItemKey(string tag) { return ModeKey(DataKey.DATAKEY_ITEM_INFO) + tag; }
 	static string ModeKey(string key) { var m = AllDataAccessor.Instance.getMode(); return m.addModeInfo(key, m.getMode()); }

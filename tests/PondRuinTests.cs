@@ -208,10 +208,7 @@ public class PondRuinTests : GameTest
 		ES2.Save(true, DataKey.DATAKEY_GAME_BASE_INFO + DataKey.TAG_FREE_OPEN);
 		foreach (var scene in new[] { "PondScene", "Ruin1Scene", "Ruin2Scene" })
 		{
-			Game.Boot(SaveDir);
-			ES2.Save(scene, DataKey.DATAKEY_PLAYER_INFO + (free ? "Free" : "Survival") + DataKey.TAG_PLAYER_SCENE);
-			Assert.True(Game.Click(free ? "FreeButton" : "SurvivalButton"));
-			WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
+			StartAt(scene, free);
 			Assert.False(Shows("IntoPondDisk") || Shows("IntoPondRod") || Shows("Ruin1Door") || Shows("Ruin2Door") || Shows("Ruin2Gate"), scene);
 			Assert.True(scene == "PondScene" || Shows(scene == "Ruin1Scene" ? "ToRuin2" : "ToRuin3"), scene);
 		}

@@ -81,10 +81,7 @@ public class RobotEndingTests : GameTest
 		Assert.False(ES2.Load<bool>(Ev + DataKey.TAG_EVENT_ROBOT_FUEL));
 
 		// Free mode, now open, has no robot: it has left.
-		var free = AllDataAccessor.Instance.getMode().addModeInfo(DataKey.DATAKEY_PLAYER_INFO, false);
-		ES2.Save("HillScene", free + DataKey.TAG_PLAYER_SCENE);
-		Assert.True(Game.Click("FreeButton"));
-		WaitUntil(() => Game.SceneName == "HillScene" && !FadeManager.Instance.isFading);
+		StartAt("HillScene", true);
 		Assert.False(Shows("Robot") || Shows("RobotBack"));
 	}
 

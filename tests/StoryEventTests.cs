@@ -199,10 +199,7 @@ public class StoryEventTests : GameTest
 		ES2.Save(true, DataKey.DATAKEY_GAME_BASE_INFO + DataKey.TAG_FREE_OPEN);
 		foreach (var scene in new[] { "GrasslandScene", "CaveScene", "JungleScene" })
 		{
-			Game.Boot(SaveDir);
-			ES2.Save(scene, DataKey.DATAKEY_PLAYER_INFO + (free ? "Free" : "Survival") + DataKey.TAG_PLAYER_SCENE);
-			Assert.True(Game.Click(free ? "FreeButton" : "SurvivalButton"));
-			WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
+			StartAt(scene, free);
 			Assert.False(Shows("BridgeRepair") || Shows("RockBreak") || Shows("MonkeyRescue") || Shows("Monkey") || Shows("IvyRoll"));
 			var open = scene == "GrasslandScene" ? Game.Find("Bridge").GetComponent<SpriteRenderer>().enabled
 				: scene == "CaveScene" ? !Game.Find("CaveRock").GetComponent<SpriteRenderer>().enabled

@@ -18,17 +18,10 @@ public class WarpTests : GameTest
 	static Vector3 Arrival(string scene) { return Warp.Arrival(Array.Find(Warp.Gates, g => g.scene == scene).at); }
 
 	/// <summary>Starts the mode (from a fresh title) with the player standing at the place's gate.</summary>
-	void StartAt(string scene, string mode = "Survival")
+	void StartAtGate(string scene, bool free = false)
 	{
-		ES2.Save(scene, DataKey.DATAKEY_PLAYER_INFO + mode + DataKey.TAG_PLAYER_SCENE);
-		ES2.Save(Arrival(scene), DataKey.DATAKEY_PLAYER_INFO + mode + DataKey.TAG_PLAYER_POSITION);
-		Game.Boot(SaveDir);
-		if (mode == "Survival") { StartSurvival(scene); }
-		else
-		{
-			Assert.True(Game.Click("FreeButton"));
-			WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
-		}
+		ES2.Save(Arrival(scene), DataKey.DATAKEY_PLAYER_INFO + (free ? "Free" : "Survival") + DataKey.TAG_PLAYER_POSITION);
+		StartAt(scene, free);
 		Game.Wait(0.5f);
 	}
 
@@ -44,14 +37,14 @@ public class WarpTests : GameTest
 	[Fact]
 	public void AnAdOpensASecondGateAndTheWindowWarpsToIt()
 	{
-		StartAt("GrasslandScene");
+		StartAtGate("GrasslandScene");
 		Game.Click("EventButton");
 		Assert.Equal("没有其他开启的传送门，\n哪里也去不了。", Said());
 		Next();
 		Assert.False(Shows("WarpWindow"));
 		Assert.False(Shows("WarpAnimation"));
 
-		StartAt("WaterfallScene");
+		StartAtGate("WaterfallScene");
 		Assert.True(Shows("WarpGateIvy"));
 		Game.Click("EventButton");
 		Assert.Equal("一座古老的传送门。\n被藤蔓缠住了，无法使用。", Said());
@@ -96,7 +89,7 @@ public class WarpTests : GameTest
 	[InlineData(true)]
 	public void AGateStaysClosedWithoutAWatchedAd(bool adFails)
 	{
-		StartAt("SeaScene");
+		StartAtGate("SeaScene");
 		Game.Click("EventButton");
 		Next();
 		if (adFails)
@@ -123,7 +116,7 @@ public class WarpTests : GameTest
 	public void FreeModeOpensEveryGateAndTheWindowListsAllButTheCurrentOne()
 	{
 		ES2.Save(true, DataKey.DATAKEY_GAME_BASE_INFO + DataKey.TAG_FREE_OPEN);
-		StartAt("SeaScene", "Free");
+		StartAtGate("SeaScene", true);
 		foreach (var g in Warp.Gates)
 		{
 			Assert.True(ES2.Load<bool>(Gate(g.key, "Free")), g.scene);

@@ -29,6 +29,11 @@ public class DebugMenuTests : GameTest
 		var durable = bag.searchBag(0).Durable;
 		Assert.InRange(durable, 6, 10);
 
+		for (int i = 1; i < 16; i++) { bag.addItem(Assets.Stone); }
+		Game.Click("DebugGetButton");
+		Assert.True(Shows("BagFullWindow"));
+		Assert.Equal(16, bag.getBagCount());
+
 		Game.Click("DebugCloseButton");
 		Game.Click("DebugMenuButton");
 		Assert.Equal(Assets.Items.getItemCount(), Game.Active().Count(o => o.name == "DebugItem(Clone)"));

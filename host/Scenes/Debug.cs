@@ -1,6 +1,5 @@
 // The makers' debug menu, reachable from the places: every item to take into the bag, a toggle
 // for each saved event flag, delete all data, and a jump to a place.
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Build;
@@ -28,9 +27,7 @@ namespace Host
 			Add<AllItemPrefabCreator>(panel, "_content", content, "_prefab", DebugItemPrefab(), "_dataSetter", setter);
 			Add<DisableAllDelete>(panel, "_history", content);
 
-			var bagFull = (GameObject)typeof(ItemBagDataHandler).GetField("_fullWindow", BindingFlags.Instance | BindingFlags.NonPublic)
-				.GetValue(Get<ItemBagDataHandler>("ItemBagDataHandler"));
-			var get = Add<DebugItemGetButton>(Obj("DebugItemGet", panel.transform), "_infoKeeper", keeper, "_bagFullWindow", bagFull);
+			var get = Add<DebugItemGetButton>(Obj("DebugItemGet", panel.transform), "_infoKeeper", keeper, "_bagFullWindow", Get<GameObject>("BagFullWindow"));
 			Button("DebugGetButton", panel.transform, -100, -100, get, "getItem");
 
 			var flags = new System.Type[]

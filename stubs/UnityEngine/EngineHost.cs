@@ -84,6 +84,8 @@ namespace UnityEngine
 			if (c._destroyed || !c.gameObject.activeInHierarchy) { return; }
 			var b = c as Behaviour;
 			if (b != null && b._enabled && c is MonoBehaviour) { Messages.Invoke(c, "OnEnable", null); }
+			var audio = c as AudioSource;
+			if (audio != null && audio._enabled && audio.playOnAwake && audio.clip != null) { audio.Play(); }
 		}
 
 		/// <summary>An object became active in the hierarchy: Awake the first time, then OnEnable.</summary>

@@ -24,7 +24,7 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public bool loop;
 		public bool mute;
-		public bool playOnAwake;
+		public bool playOnAwake = true;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 		[NonSerialized] bool _playing;

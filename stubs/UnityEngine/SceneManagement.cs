@@ -34,9 +34,11 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { EngineHost.RequestScene(sceneName); }
 
 		internal static Scene SetActive(string name) { _active = new Scene(++_handles, name); return _active; }
-		internal static void RaiseLoaded(Scene s, LoadSceneMode m) { if (sceneLoaded != null) { sceneLoaded(s, m); } }
-		internal static void RaiseUnloaded(Scene s) { if (sceneUnloaded != null) { sceneUnloaded(s); } }
-		internal static void RaiseActiveChanged(Scene a, Scene b) { if (activeSceneChanged != null) { activeSceneChanged(a, b); } }
+		internal static void RaiseLoaded(Scene s, LoadSceneMode m) { Raise(() => { if (sceneLoaded != null) { sceneLoaded(s, m); } }); }
+		internal static void RaiseUnloaded(Scene s) { Raise(() => { if (sceneUnloaded != null) { sceneUnloaded(s); } }); }
+		internal static void RaiseActiveChanged(Scene a, Scene b) { Raise(() => { if (activeSceneChanged != null) { activeSceneChanged(a, b); } }); }
+		/// <summary>An exception in a handler is logged and ends that event's call, as in Unity.</summary>
+		static void Raise(Action raise) { try { raise(); } catch (Exception e) { Debug.LogException(e); } }
 		internal static void ClearEvents() { sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null; _active = new Scene(); }
 	}
 }

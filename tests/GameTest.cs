@@ -56,6 +56,21 @@ public abstract class GameTest : IDisposable
 		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
 	}
 
+	/// <summary>Starts survival in a place with the player standing at x, y, then puts the items in the bag.</summary>
+	protected static void StartIn(string scene, float x, float y, params int[] items)
+	{
+		ES2.Save(scene, Player(DataKey.TAG_PLAYER_SCENE));
+		ES2.Save(new Vector3(x, y, 0), Player(DataKey.TAG_PLAYER_POSITION));
+		StartSurvival(scene);
+		Game.Wait(0.5f);
+		PutInBag(items);
+	}
+
+	protected static void PutInBag(params int[] items) { foreach (var i in items) { AllDataAccessor.Instance.getBagHandler().addItem(i); } }
+	protected static int InBag(int item) { return AllDataAccessor.Instance.getBagHandler().getItemNumInBag(item); }
+	/// <summary>The text of the event message window (or of another text object).</summary>
+	protected static string Said(string text = "MessageText") { return Game.Find(text).GetComponent<UnityEngine.UI.Text>().text; }
+
 	protected static string Player(string tag) { return ModeKey(DataKey.DATAKEY_PLAYER_INFO) + tag; }
 	protected static string ItemKey(string tag) { return ModeKey(DataKey.DATAKEY_ITEM_INFO) + tag; }
 	static string ModeKey(string key) { var m = AllDataAccessor.Instance.getMode(); return m.addModeInfo(key, m.getMode()); }

@@ -11,17 +11,6 @@ public class PondRuinTests : GameTest
 {
 	static readonly string Ev = DataKey.DATAKEY_EVENT_INFO;
 
-	static void StartIn(string scene, float x, float y, params int[] items)
-	{
-		ES2.Save(scene, Player(DataKey.TAG_PLAYER_SCENE));
-		ES2.Save(new Vector3(x, y, 0), Player(DataKey.TAG_PLAYER_POSITION));
-		StartSurvival(scene);
-		Game.Wait(0.5f);
-		foreach (var i in items) { AllDataAccessor.Instance.getBagHandler().addItem(i); }
-	}
-
-	static int InBag(int item) { return AllDataAccessor.Instance.getBagHandler().getItemNumInBag(item); }
-	static string Said() { return Game.Find("MessageText").GetComponent<Text>().text; }
 	static void Next() { Game.Tap(960, 540); Game.Wait(0.3f); }
 	static void TapAt(Vector3 world, float seconds) { var p = Camera.main.WorldToScreenPoint(world); Game.Tap(p.x, p.y); Game.Wait(seconds); }
 

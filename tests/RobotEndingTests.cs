@@ -9,7 +9,6 @@ public class RobotEndingTests : GameTest
 {
 	static readonly string Ev = DataKey.DATAKEY_EVENT_INFO;
 	static ItemBagDataHandler Bag { get { return AllDataAccessor.Instance.getBagHandler(); } }
-	static string Said() { return Game.Find("MessageText").GetComponent<Text>().text; }
 	static void Next() { Game.Tap(960, 540); Game.Wait(0.1f); }
 
 	/// <summary>Survival started in front of the robot with the items in the bag.</summary>

@@ -10,19 +10,6 @@ public class StoryEventTests : GameTest
 {
 	static readonly string Ev = DataKey.DATAKEY_EVENT_INFO;
 
-	/// <summary>Starts survival in a place with the player standing at x, y, the bag holding the items.</summary>
-	static void StartIn(string scene, float x, float y, params int[] items)
-	{
-		ES2.Save(scene, Player(DataKey.TAG_PLAYER_SCENE));
-		ES2.Save(new Vector3(x, y, 0), Player(DataKey.TAG_PLAYER_POSITION));
-		StartSurvival(scene);
-		Game.Wait(0.5f);
-		Bag(items);
-	}
-
-	static void Bag(params int[] items) { foreach (var i in items) { AllDataAccessor.Instance.getBagHandler().addItem(i); } }
-	static int InBag(int item) { return AllDataAccessor.Instance.getBagHandler().getItemNumInBag(item); }
-	static string Said(string text = "MessageText") { return Game.Find(text).GetComponent<Text>().text; }
 	static void Next() { Game.Tap(960, 540); }
 	static Vector3 At(string name) { return Game.Find(name).transform.position; }
 
@@ -68,7 +55,7 @@ public class StoryEventTests : GameTest
 		WalkTo(14, 0, 3);
 		Assert.True(At("Player").x < 10, "the river stops the player");
 
-		Bag(Assets.Log);
+		PutInBag(Assets.Log);
 		Game.Click("EventButton");
 		Next();
 		Assert.Equal("・原木×3", Said("MaterialText0"));
@@ -92,7 +79,7 @@ public class StoryEventTests : GameTest
 		Assert.Equal("要炸开岩石需要5个火药。", Said());
 		Next();
 
-		Bag(Assets.Gunpowder);
+		PutInBag(Assets.Gunpowder);
 		Game.Click("EventButton");
 		Next();
 		Game.Click("MaterialYesButton");
@@ -163,7 +150,7 @@ public class StoryEventTests : GameTest
 		Next();
 		Assert.False(Shows("MessageWindow"));
 
-		Bag(Assets.EmptyBottle);
+		PutInBag(Assets.EmptyBottle);
 		Game.Click("EventButton");
 		Next();
 		Game.Click("YesButton");

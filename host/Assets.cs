@@ -86,7 +86,9 @@ namespace Host
 				Recipe(Juice, false, false, Berry, 2, Water, 1),
 				Recipe(WoodRod, false, false, Branch, 2, Vine, 1),
 				Recipe(SmallTrap, true, false, Vine, 2, Branch, 2),
-				Recipe(GrilledFish, true, true, SmallFish, 1, Branch, 1)));
+				Recipe(GrilledFish, true, true, SmallFish, 1, Branch, 1),
+				Recipe(Rope, false, false, Vine, 2),
+				Recipe(BigTrap, true, false, Rope, 1, Log, 2)));
 
 			Gallery = ScriptableObject.CreateInstance<GalleryImageList>();
 			var groups = new List<GalleryImageList.StructGalleryList>();

@@ -60,12 +60,12 @@ public class CraftTests : GameTest
 		var got = ES2.LoadList<bool>(ItemKey(DataKey.TAG_ITEM_GET));
 		Assert.True(got[Assets.Stone] && got[Assets.Branch] && !got[Assets.Vine]);
 		Assert.True(ES2.LoadList<bool>(DataKey.DATAKEY_ITEM_INFO + DataKey.TAG_ITEM_GET_LIBRARY)[Assets.Branch]);
-		Assert.Equal(new[] { true, false, false, false, false }, ES2.LoadList<bool>(ItemKey(DataKey.TAG_INVENTION)));
+		Assert.Equal(new[] { true, false, false, false, false, false, false }, ES2.LoadList<bool>(ItemKey(DataKey.TAG_INVENTION)));
 		Assert.DoesNotContain(true, ES2.LoadList<bool>(DataKey.DATAKEY_ITEM_INFO + "Free" + DataKey.TAG_INVENTION));
 	}
 
 	[Fact]
-	public void TwoNewRecipesShowOneAfterTheOtherWithoutTheTutorialAgainAndKnownItemsRevealNothing()
+	public void NewRecipesShowOneAfterTheOtherWithoutTheTutorialAgainAndKnownItemsRevealNothing()
 	{
 		Give(Assets.Stone, Assets.Branch);
 		CloseFoundWindows();
@@ -74,6 +74,9 @@ public class CraftTests : GameTest
 		Game.Click("RecipeCloseButton");
 		Game.Wait(0.1f);
 		Assert.Equal("小型陷阱", TextOf("RecipeItemName"));
+		Game.Click("RecipeCloseButton");
+		Game.Wait(0.1f);
+		Assert.Equal("绳子", TextOf("RecipeItemName"));
 		Assert.True(Paused);
 		Game.Click("RecipeCloseButton");
 		Game.Wait(0.1f);
@@ -88,7 +91,7 @@ public class CraftTests : GameTest
 		Give(Assets.Stone, Assets.Branch, Assets.Vine, Assets.Branch);
 		CloseFoundWindows();
 		OpenCraft();
-		Assert.Equal(new[] { "石斧", "木钓竿", "小型陷阱" }, Listed());
+		Assert.Equal(new[] { "石斧", "木钓竿", "小型陷阱", "绳子" }, Listed());
 		Assert.Equal("石斧", TextOf("CraftRecipeTitle0"));
 		Assert.Equal("・石头 × 1", TextOf("CraftMaterialText0"));
 		Assert.Equal("・树枝 × 1", TextOf("CraftMaterialText1"));
@@ -111,7 +114,7 @@ public class CraftTests : GameTest
 		CloseFoundWindows();
 		Bag.removeItem(Assets.Stone);
 		OpenCraft();
-		Assert.Equal(new[] { "木钓竿", "石斧", "小型陷阱" }, Listed());
+		Assert.Equal(new[] { "木钓竿", "石斧", "小型陷阱", "绳子" }, Listed());
 		Assert.Equal("木钓竿", TextOf("CraftRecipeTitle0"));
 		Assert.True(Game.Find("CraftMakeButton").GetComponent<Button>().interactable);
 		Select("小型陷阱");

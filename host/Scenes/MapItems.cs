@@ -20,19 +20,22 @@ namespace Host
 		[ScenePart("GroveScene", -40)]
 		static void Grove()
 		{
-			Make((Assets.Log, 80, 4, 2), (Assets.Branch, 100, -3, -4), (Assets.Berry, 50, 6, -3), (Assets.EmptyBottle, 100, -6, 3));
+			Make((Assets.Log, 80, 4, 2), (Assets.Branch, 100, -3, -4), (Assets.Berry, 50, 6, -3), (Assets.EmptyBottle, 100, -6, 3),
+				(Assets.Gunpowder, 50, 8, 5), (Assets.BambooRod, 30, -8, 0));
 		}
 
 		[ScenePart("ForestScene", -40)]
 		static void Forest()
 		{
-			Make((Assets.Log, 100, -5, 1), (Assets.Worm, 70, 4, -4), (Assets.Berry, 40, 7, 3), (Assets.EmptyBottle, 100, 2, 5));
+			Make((Assets.Log, 100, -5, 1), (Assets.Worm, 70, 4, -4), (Assets.Berry, 40, 7, 3), (Assets.EmptyBottle, 100, 2, 5),
+				(Assets.Gunpowder, 100, -7, -3));
 		}
 
 		[ScenePart("SeaScene", -40)]
 		static void Sea()
 		{
-			Make((Assets.Coconut, 80, -4, 3), (Assets.Stone, 100, 5, -3), (Assets.Worm, 40, -7, -4), (Assets.EmptyBottle, 100, 6, 4));
+			Make((Assets.Coconut, 80, -4, 3), (Assets.Stone, 100, 5, -3), (Assets.Worm, 40, -7, -4), (Assets.EmptyBottle, 100, 6, 4),
+				(Assets.LightDisk, 50, 10, -4));
 		}
 
 		/// <summary>The hill's oil flowers, which the robot's tank takes.</summary>

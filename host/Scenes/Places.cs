@@ -18,8 +18,8 @@ namespace Host
 			{ "GroveScene", new Vector2(30, 20) }, { "JungleScene", new Vector2(32, 20) },
 			{ "ForestScene", new Vector2(30, 20) }, { "SeaScene", new Vector2(30, 20) },
 			{ "HillScene", new Vector2(30, 20) }, { "WaterfallScene", new Vector2(30, 32) },
-			{ "CaveScene", new Vector2(20, 16) }, { "PondScene", new Vector2(20, 16) },
-			{ "Ruin1Scene", new Vector2(20, 16) }, { "Ruin2Scene", new Vector2(20, 16) },
+			{ "CaveScene", new Vector2(30, 16) }, { "PondScene", new Vector2(30, 16) },
+			{ "Ruin1Scene", new Vector2(30, 16) }, { "Ruin2Scene", new Vector2(30, 16) },
 		};
 
 		[ScenePart("BaseCampScene", -50)] static void BaseCamp() { Make("BaseCampScene"); }

@@ -23,15 +23,6 @@ namespace Host
 		[ScenePart("GrasslandScene", 1)]
 		static void GrasslandRuin() { Walk.Exit("ToRuin1", 14.5f, 7, "Ruin1Scene", new Vector3(0, -5.5f, 0)); }
 
-		[ScenePart("PondScene"), ScenePart("Ruin1Scene"), ScenePart("Ruin2Scene")]
-		static void Walls()
-		{
-			Walk.Wall("WallLeft", -10.5f, 0, 1, 18);
-			Walk.Wall("WallRight", 10.5f, 0, 1, 18);
-			Walk.Wall("WallBottom", 0, -8.5f, 22, 1);
-			Walk.Wall("WallTop", 0, 8.5f, 22, 1);
-		}
-
 		[ScenePart("PondScene", 1)]
 		static void Pond()
 		{
@@ -169,18 +160,12 @@ namespace Host
 		/// <summary>A ruin's closed door at the top, between two walls.</summary>
 		static GameObject Gate(string ruin)
 		{
-			StoryEvents.Thing(ruin + "WallWest", -5.75f, 5, 850, 150, true);
-			StoryEvents.Thing(ruin + "WallEast", 5.75f, 5, 850, 150, true);
+			StoryEvents.Thing(ruin + "WallWest", -8.25f, 5, 1350, 150, true);
+			StoryEvents.Thing(ruin + "WallEast", 8.25f, 5, 1350, 150, true);
 			return StoryEvents.Thing(ruin + "Gate", 0, 5, 300, 150, true);
 		}
 
 		/// <summary>A way out across the map (4 by 0.8 units) to the scene, where the player stands at arrive.</summary>
-		static FadeSceneArea Exit(string name, float x, float y, string scene, Vector3 arrive)
-		{
-			var go = Obj(name, null, x, y);
-			Add<BoxCollider2D>(go, "isTrigger", true, "size", new Vector2(4, 0.8f));
-			var fader = Add<SceneFader>(go, "_sceneName", scene, "_exitTime", 1f, "_enterTime", 1f);
-			return Add<FadeSceneArea>(go, "_sceneFader", fader, "_fadePosition", arrive);
-		}
+		static FadeSceneArea Exit(string name, float x, float y, string scene, Vector3 arrive) { return Walk.Exit(name, x, y, scene, arrive, 4, 0.8f); }
 	}
 }

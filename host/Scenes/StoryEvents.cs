@@ -118,14 +118,11 @@ namespace Host
 		static void Cave()
 		{
 			// The way out, back to the waterfall below the cave mouth.
-			var exit = Obj("CaveExit", null, 0, -7.6f);
-			Add<BoxCollider2D>(exit, "isTrigger", true, "size", new Vector2(4, 0.8f));
-			var back = Add<SceneFader>(exit, "_sceneName", "WaterfallScene", "_exitTime", 1f, "_enterTime", 1f);
-			Add<FadeSceneArea>(exit, "_sceneFader", back, "_fadePosition", new Vector3(0, 5, 0));
+			Walk.Exit("CaveExit", 0, -7.6f, "WaterfallScene", new Vector3(0, 5, 0), 4, 0.8f);
 
 			// The way on through the cave is blocked by a rock between two walls.
-			Thing("CaveWallWest", -5.75f, 4, 850, 200, true);
-			Thing("CaveWallEast", 5.75f, 4, 850, 200, true);
+			Thing("CaveWallWest", -8.25f, 4, 1350, 200, true);
+			Thing("CaveWallEast", 8.25f, 4, 1350, 200, true);
 			var rock = Thing("CaveRock", 0, 4, 300, 200, true);
 
 			var movieObj = Obj("RockBreakMovie");

@@ -125,6 +125,18 @@ public class CraftTests : GameTest
 	}
 
 	[Fact]
+	public void ATapOnTheSecondRecipeEntrySelectsIt()
+	{
+		Give(Assets.Stone, Assets.Branch, Assets.Vine, Assets.Branch);
+		CloseFoundWindows();
+		OpenCraft();
+		var second = Game.Find("CraftRecipeList").transform.Cast<Transform>().ElementAt(1);
+		Game.Tap(second.position.x, second.position.y);
+		Assert.True(second.GetComponent<Toggle>().isOn);
+		Assert.Equal("木钓竿", TextOf("CraftRecipeTitle0"));
+	}
+
+	[Fact]
 	public void MaterialsComeFromTheBagThenTheBoxAndTheProductGoesToTheBoxWhenTheBagIsFull()
 	{
 		Give(Assets.Branch, Assets.Vine);

@@ -129,4 +129,20 @@ public class ItemBoxTests : BoxTest
 		Assert.Equal(new[] { Assets.Berry }, Items(Bag.searchBag, Bag.getBagCount()));
 		Assert.Equal(new[] { Assets.Vine }, Items(Box.searchBox, Box.getBoxCount()));
 	}
+
+	[Fact]
+	public void WalkingFromThePotToTheBoxLeavesTheBoxEventButtonShown()
+	{
+		StartSurvival();
+		var button = Game.Find("EventButton").GetComponent<Button>();
+		foreach (var at in new[] { Cooking.Pot, ItemBox.Position })
+		{
+			var p = Camera.main.WorldToScreenPoint(at);
+			Game.Tap(p.x, p.y);
+			Game.Wait(4);
+			Assert.True(button.enabled);
+		}
+		Assert.True(Game.Click("EventButton"));
+		Assert.True(Shows("ItemBoxWindow"));
+	}
 }

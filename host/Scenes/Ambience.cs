@@ -21,7 +21,7 @@ namespace Host
 			Get<Transform>("SharedCanvas").gameObject.AddComponent<SetRendererCamera>();
 		}
 
-		[ScenePart("GrasslandScene")] static void Grassland() { Clouds(); Animals(100f, 1f, 3f, -1f, Animal("Rabbit", 2f), Animal("Deer", 1f)); }
+		[ScenePart("GrasslandScene")] static void Grassland() { Clouds(); Animals(100f, 1f, 0f, 0f, Animal("Rabbit", 2f), Animal("Deer", 1f)); }
 		[ScenePart("HillScene")]
 		static void Hill()
 		{

@@ -57,6 +57,7 @@ namespace Host
 
 			var list = UI(kind + "RecipeList", window.transform, -500, 0, 600, 800);
 			var group = list.AddComponent<ToggleGroup>();
+			Add<GridLayoutGroup>(list, "cellSize", new Vector2(560, 80), "spacing", new Vector2(0, 10), "constraintCount", 1);
 
 			var panel = UI(kind + "RecipePanel", window.transform, 300, 0, 900, 800);
 			var texts = new List<Text>();
@@ -110,6 +111,7 @@ namespace Host
 		{
 			return Prefab(kind + "RecipeButton", go =>
 			{
+				((RectTransform)go.transform).sizeDelta = new Vector2(560, 80);
 				var img = go.AddComponent<Image>();
 				img.sprite = Sprite("recipe_button");
 				var t = go.AddComponent<Toggle>();
@@ -118,7 +120,7 @@ namespace Host
 				Text("HealValueText", go.transform, 180, 0, "", 140);
 				var button = Add<CreateRecipeButton>(go, "_titleText", name, "_defaultColor", TextColor, "_nonCreateColor", Color.red);
 				t.onValueChanged.AddPersistentListener(button, "clickRecipeButton");
-			});
+			}, true);
 		}
 	}
 }

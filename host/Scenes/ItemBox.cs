@@ -11,8 +11,8 @@ namespace Host
 {
 	public static class ItemBox
 	{
-		/// <summary>Where the box stands on the base camp map (world units).</summary>
-		public static readonly Vector2 Position = new Vector2(-5, 0);
+		/// <summary>Where the box stands on the base camp map (world units), clear of the pot's area.</summary>
+		public static readonly Vector2 Position = new Vector2(-5, 2);
 
 		[ScenePart("BaseCampScene", 10)]
 		static void Make()

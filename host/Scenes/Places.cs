@@ -35,11 +35,11 @@ namespace Host
 		[ScenePart("Ruin1Scene", -50)] static void Ruin1() { Make("Ruin1Scene"); }
 		[ScenePart("Ruin2Scene", -50)] static void Ruin2() { Make("Ruin2Scene"); }
 
-		/// <summary>Adds an event area of the place: a trigger tagged EventArea at x, y that the
-		/// EventManager fills with the script rows of its name.</summary>
-		public static EventArea AddEventArea(string eventName, ConstData.EVENT_KIND kind, float x, float y, float radius = 1f, bool viewButton = true)
+		/// <summary>Adds an event area of the place: a trigger tagged EventArea at x, y (on go when
+		/// made earlier) that the EventManager fills with the script rows of its name.</summary>
+		public static EventArea AddEventArea(string eventName, ConstData.EVENT_KIND kind, float x, float y, float radius = 1f, bool viewButton = true, GameObject go = null)
 		{
-			var go = Obj(eventName, null, x, y);
+			go = go ?? Obj(eventName, null, x, y);
 			go.tag = "EventArea";
 			Add<CircleCollider2D>(go, "isTrigger", true, "radius", radius);
 			var area = Add<EventArea>(go, "_eventName", eventName, "_eventKind", kind, "_viewButton", viewButton);

@@ -72,6 +72,11 @@ namespace Host
 			Add<MonkeyAnimationHandler>(monkey, "_monkeyRescue", handler);
 		}
 
+		/// <summary>The ivy's area comes before the player, so on a pause its handler sets the climb's
+		/// foot before the player's saves the position.</summary>
+		[ScenePart("JungleScene", -60)]
+		static void IvyArea() { Named["IvyClimb"] = Obj("IvyClimb", null, 8, 1); }
+
 		[ScenePart("JungleScene", 1)]
 		static void Ivy()
 		{
@@ -91,7 +96,7 @@ namespace Host
 			var monkeyAnimator = Animator(monkey, null, come);
 			monkey.SetActive(false);
 
-			var area = Places.AddEventArea("IvyClimb", ConstData.EVENT_KIND.QUESTION, 8, 1, 1.2f);
+			var area = Places.AddEventArea("IvyClimb", ConstData.EVENT_KIND.QUESTION, 8, 1, 1.2f, true, Get<GameObject>("IvyClimb"));
 			var handler = Add<IvyClimbEventHandler>(area.gameObject, "_ivyRollObject", rollAnimator, "_monkeyObject", monkeyAnimator,
 				"_goal", new Vector3(8, 6.5f, 0), "_player", player, "_areaKeeper", Get<EventAreaKeeper>("EventAreaKeeper"),
 				"_guard", Get<GameObject>("EventGuard"), "_playerTouch", player.GetComponent<PlayerTouch>(), "_ivyExtend", ivy,

@@ -18,12 +18,6 @@ public class AmbienceTests : GameTest
 	static IEnumerable<GameObject> Clones(string prefix) { return Game.Active().Where(o => o.name.StartsWith(prefix) && o.name.EndsWith("(Clone)")); }
 	static string EscapeClip() { return Game.Find("AnimalEscape").GetComponent<Animator>().currentClip; }
 
-	static void WalkTo(Vector3 world)
-	{
-		var p = Camera.main.WorldToScreenPoint(world);
-		Game.Tap(p.x, p.y);
-	}
-
 	[Fact]
 	public void PlacesComeAliveAndAnAnimalFleesFromThePlayer()
 	{
@@ -33,7 +27,7 @@ public class AmbienceTests : GameTest
 		Assert.Same(Camera.main, Game.Find("SharedCanvas").GetComponent<Canvas>().worldCamera);
 		var animal = Animal();
 		Assert.StartsWith("animal_", Game.Find("AnimalSurprise").GetComponent<SpriteRenderer>().sprite.name);
-		WalkTo(animal.transform.position);
+		TapAt(animal.transform.position);
 		WaitUntil(() => Shows("AnimalEscape"), 5);
 		WaitUntil(() => Animal() == null, 6);
 
@@ -82,7 +76,7 @@ public class AmbienceTests : GameTest
 		Enter("GrasslandScene");
 		var animal = Animal();
 		// The player comes from below left: the animal runs up, turned left.
-		WalkTo(animal.transform.position);
+		TapAt(animal.transform.position);
 		WaitUntil(() => Shows("AnimalEscape"), 5);
 		Assert.EndsWith("UpEscapeAnimation", EscapeClip());
 		Assert.Equal(-1f, animal.transform.localScale.x);
@@ -104,7 +98,7 @@ public class AmbienceTests : GameTest
 
 		// At the hill's cliff (off limits) the fleeing animal fades out.
 		for (int i = 0; i < 10 && Animal() == null; i++) { Enter("ForestScene"); Enter("HillScene"); }
-		WalkTo(Animal().transform.position);
+		TapAt(Animal().transform.position);
 		WaitUntil(() => Shows("AnimalEscape"), 6);
 		var escape = Game.Find("AnimalEscape").GetComponent<SpriteRenderer>();
 		WaitUntil(() => escape.color.a == 0f, 0.5f);

@@ -27,12 +27,6 @@ public class BagTests : GameTest
 		return image == null ? null : image.transform.parent.gameObject;
 	}
 
-	static void TapAt(Vector3 world)
-	{
-		var p = Camera.main.WorldToScreenPoint(world);
-		Game.Tap(p.x, p.y);
-	}
-
 	static void NextDay()
 	{
 		AllDataAccessor.Instance.getDayTimer().gotoNextDay();

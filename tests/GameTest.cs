@@ -75,5 +75,13 @@ public abstract class GameTest : IDisposable
 	protected static string ItemKey(string tag) { return ModeKey(DataKey.DATAKEY_ITEM_INFO) + tag; }
 	static string ModeKey(string key) { var m = AllDataAccessor.Instance.getMode(); return m.addModeInfo(key, m.getMode()); }
 
+	/// <summary>A tap on the world point, where the player walks, then the given seconds of play.</summary>
+	protected static void TapAt(Vector3 world, float seconds = 0)
+	{
+		var p = Camera.main.WorldToScreenPoint(world);
+		Game.Tap(p.x, p.y);
+		if (seconds > 0) { Game.Wait(seconds); }
+	}
+
 	protected static bool Shows(string name) { return Game.Find(name) != null; }
 }

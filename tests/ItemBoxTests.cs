@@ -16,8 +16,7 @@ public abstract class BoxTest : GameTest
 		StartSurvival();
 		foreach (var i in bag) { Bag.addItem(i); }
 		foreach (var i in box ?? new int[0]) { Box.addItem(i); }
-		var p = Camera.main.WorldToScreenPoint(ItemBox.Position);
-		Game.Tap(p.x, p.y);
+		TapAt(ItemBox.Position);
 		var button = Game.Find("EventButton").GetComponent<Button>();
 		WaitUntil(() => button.enabled);
 		Assert.True(Game.Click("EventButton"));
@@ -137,9 +136,7 @@ public class ItemBoxTests : BoxTest
 		var button = Game.Find("EventButton").GetComponent<Button>();
 		foreach (var at in new[] { Cooking.Pot, ItemBox.Position })
 		{
-			var p = Camera.main.WorldToScreenPoint(at);
-			Game.Tap(p.x, p.y);
-			Game.Wait(4);
+			TapAt(at, 4);
 			Assert.True(button.enabled);
 		}
 		Assert.True(Game.Click("EventButton"));

@@ -12,7 +12,6 @@ public class PondRuinTests : GameTest
 	static readonly string Ev = DataKey.DATAKEY_EVENT_INFO;
 
 	static void Next() { Game.Tap(960, 540); Game.Wait(0.3f); }
-	static void TapAt(Vector3 world, float seconds) { var p = Camera.main.WorldToScreenPoint(world); Game.Tap(p.x, p.y); Game.Wait(seconds); }
 
 	/// <summary>Opens the pond event and throws the bag's n-th item.</summary>
 	static void Throw(int slot, string ok)

@@ -13,13 +13,6 @@ public class StoryEventTests : GameTest
 	static void Next() { Game.Tap(960, 540); }
 	static Vector3 At(string name) { return Game.Find(name).transform.position; }
 
-	static void WalkTo(float x, float y, float seconds)
-	{
-		var p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
-		Game.Tap(p.x, p.y);
-		Game.Wait(seconds);
-	}
-
 	[Fact]
 	public void StartMessageShowsTheFourTutorialsOnceAtTheFirstArrival()
 	{
@@ -52,7 +45,7 @@ public class StoryEventTests : GameTest
 		Next();
 		Assert.Equal("要修桥需要3根原木。", Said());
 		Next();
-		WalkTo(14, 0, 3);
+		TapAt(new Vector3(14, 0, 0), 3);
 		Assert.True(At("Player").x < 10, "the river stops the player");
 
 		PutInBag(Assets.Log);
@@ -66,7 +59,7 @@ public class StoryEventTests : GameTest
 		Assert.True(Game.Find("Bridge").GetComponent<SpriteRenderer>().enabled);
 		Next();
 		Assert.False(Shows("BridgeRepair"));
-		WalkTo(14, 0, 4);
+		TapAt(new Vector3(14, 0, 0), 4);
 		Assert.True(At("Player").x > 11, "the bridge takes the player over");
 	}
 
@@ -117,7 +110,7 @@ public class StoryEventTests : GameTest
 	}
 
 	[Fact]
-	public void IvyComesAfterTheRescueAndAPauseWhileClimbingSavesItsFoot()
+	public void IvyComesAfterTheRescueAPauseWhileClimbingSavesItsFootAndTheTopLeadsToTheHill()
 	{
 		StartIn("JungleScene", 8, 1.5f);
 		Game.Click("EventButton");
@@ -139,6 +132,9 @@ public class StoryEventTests : GameTest
 		Game.Resume();
 		WaitUntil(() => !Shows("EventGuard"), 6);
 		Assert.Equal(new Vector3(8, 6.5f, 0), At("Player"));
+		TapAt(new Vector3(8, 9.6f, 0));
+		WaitUntil(() => Game.SceneName == "HillScene" && !FadeManager.Instance.isFading, 8);
+		Assert.Equal(new Vector3(-12.5f, 0, 0), At("Player"));
 	}
 
 	[Fact]
@@ -168,7 +164,7 @@ public class StoryEventTests : GameTest
 		WaitUntil(() => Game.SceneName == "CaveScene" && !FadeManager.Instance.isFading, 5);
 		Assert.Equal(new Vector3(0, -5.5f, 0), At("Player"));
 
-		WalkTo(0, -8, 3);
+		TapAt(new Vector3(0, -8, 0), 3);
 		WaitUntil(() => Game.SceneName == "WaterfallScene" && !FadeManager.Instance.isFading, 5);
 		Assert.Equal(new Vector3(0, 5, 0), At("Player"));
 	}

@@ -29,23 +29,47 @@ public class WalkTests : GameTest
 		Assert.Empty(Footprints());
 	}
 
-	[Fact]
-	public void ExitFadesToTheOtherPlaceAndPauseThenNextStartResumesThere()
+	static void Arrive(string scene, float x, float y)
 	{
+		WaitUntil(() => Game.SceneName == scene && !FadeManager.Instance.isFading);
+		Assert.Equal(new Vector3(x, y, 0), Me.transform.position);
+	}
+
+	[Fact]
+	public void ExitsLeadOverTheRepairedBridgeAndBackThenTheNextStartResumesThere()
+	{
+		ES2.Save(true, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_BRIDGE_REPAIR);
 		Assert.False(Shows("SharedUI"));
 		StartSurvival();
 		Assert.True(Shows("SharedUI"));
 		Game.Hold(1900, 540, 8);
-		WaitUntil(() => Game.SceneName == "GrasslandScene" && !FadeManager.Instance.isFading);
-		Assert.Equal(new Vector3(-12, 0, 0), Me.transform.position);
-		Game.Tap(700, 900);
+		Arrive("GrasslandScene", -12, 0);
+		Game.Hold(1900, 486, 12);
+		TapAt(new Vector3(14.6f, -5, 0));
+		Arrive("SeaScene", -12.5f, -4);
+		TapAt(new Vector3(-14.8f, -4, 0));
+		Arrive("GrasslandScene", 13, -5);
+		Game.Tap(1405, 840);
 		Game.Wait(1);
 		var at = Me.transform.position;
 		Game.Quit();
 		Game.Boot(SaveDir);
 		StartSurvival("GrasslandScene");
 		Assert.True(Vector3.Distance(at, Me.transform.position) < 0.01f);
-		Assert.Equal("PlayerRightUp", Me.GetComponent<Animator>().currentClip);
+		Assert.Equal("PlayerLeftUp", Me.GetComponent<Animator>().currentClip);
+	}
+
+	[Fact]
+	public void TheRiverAndTheTreeTopAreClosedBeforeTheBridgeAndTheClimb()
+	{
+		StartIn("GrasslandScene", 8, -4);
+		TapAt(new Vector3(14.6f, -5, 0), 4);
+		Assert.Equal("GrasslandScene", Game.SceneName);
+		Assert.True(Me.transform.position.x < 9, "the river stops the player");
+		Game.Boot(SaveDir);
+		StartIn("JungleScene", 8, 3);
+		TapAt(new Vector3(8, 8, 0), 4);
+		Assert.True(Me.transform.position.y < 5.5f, "the tree top's walls stop the player");
 	}
 
 	[Fact]

@@ -258,11 +258,11 @@ public class CreateRecipeButton : MonoBehaviour {
                 materialSize.x = tmpizeRate * materialSize.x;
                 materialSize.y = tmpizeRate * materialSize.y;
             } else {
-                float tmpizeRate = (_baseFrameSize.y * MIN_SIZE) / (materialSize.y);
+                float tmpizeRate = (_baseFrameSize.x * MIN_SIZE) / (materialSize.y);
                 materialSize.x = tmpizeRate * materialSize.x;
                 materialSize.y = tmpizeRate * materialSize.y;
             }
-        } else if (materialSize.x > _baseFrameSize.x * MAX_SIZE && materialSize.y > _baseFrameSize.y * MAX_SIZE) {
+        } else if (materialSize.x > _baseFrameSize.x * MAX_SIZE || materialSize.y > _baseFrameSize.y * MAX_SIZE) {
             if (materialSize.x > materialSize.y) {
                 float tmpizeRate = (_baseFrameSize.x * MAX_SIZE) / (materialSize.x);
                 materialSize.x = tmpizeRate * materialSize.x;

@@ -64,13 +64,14 @@ public class DoubleImportantItemDeleteHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// A missing key leaves that list as it was from the previous call, which is empty on first
-    /// use.
+    /// A missing key leaves that list empty, so nothing from the previous call's mode is counted.
     /// </summary>
     private void loadBagData(bool survival)
     {
         ModeGetter getMode = AllDataAccessor.Instance.getMode();
         string itemKey = getMode.addModeInfo(DataKey.DATAKEY_ITEM_INFO, survival);
+        _boxList = new List<ItemSaveInfo>();
+        _bagList = new List<ItemSaveInfo>();
 
         if (ES2.Exists(itemKey + DataKey.TAG_ITEM_BOX))
         {

@@ -129,9 +129,11 @@ public class EventPlayerButton : MonoBehaviour
             // simple Yes/No window.
             if(list.Count > 0)
             {
+                _selectSimpleWindow.SetActive(false);
                 activeSelectWindow = _selectMaterialWindow;
                 updateMaterialWindow(activeSelectWindow, list);
             }
+            else _selectMaterialWindow.SetActive(false);
 
             //Yesボタン押せるかとり
             bool enable = eventHandle.isYesSelectEnable(nextInfo);   //_yesを押せるかどうか取得

@@ -83,16 +83,16 @@ public class ItemInfoUpdator : MonoBehaviour {
             }
             else
             {
-                float retio = (_baseFrameSize.y * minSize) / size.y;
+                float retio = (_baseFrameSize.x * minSize) / size.y;
                 size.x = retio * size.x;
                 size.y = retio * size.y;
             }
 
         }
-        //画像フレームの基準x縦,横共に90パーセントより大きい場合はその大きさにする
-        else if (size.x > _baseFrameSize.x * maxSize && size.y > _baseFrameSize.y * maxSize)
+        //画像フレームの基準x縦,横どちらかが90パーセントより大きい場合はその大きさにする
+        else if (size.x > _baseFrameSize.x * maxSize || size.y > _baseFrameSize.y * maxSize)
         {
-            // When both sides are over 90%, the sprite shrinks until the longer side reaches 90%.
+            // When either side is over 90%, the sprite shrinks until the longer side reaches 90%.
             if (size.x > size.y)
             {
                 float retio = (_baseFrameSize.x * maxSize) / size.x;

@@ -267,8 +267,8 @@ public class IvyClimbEventHandler : BaseEventHandler, ApplicationPauseInterface
             pos.y += dir.y * Time.deltaTime * speed;
             _player.transform.position = pos;
 
-            //ゴールと近くにいたら終わり
-            if ((pos - _goal).magnitude < 0.025f)
+            //ゴールと近くにいたか、通り過ぎたら終わり
+            if ((pos - _goal).magnitude < 0.025f || Vector3.Dot(_goal - pos, dir) < 0)
             {
                 break;
             }

@@ -49,6 +49,7 @@ public class IvyExtendAnimation : MonoBehaviour
         {
             _height = 0;
         }
+        Sprite made = null;
         while (true)
         {
             //この加算部分は画像の加算で調整
@@ -70,6 +71,14 @@ public class IvyExtendAnimation : MonoBehaviour
 
                 //スプライト生成
                 Sprite sprite = Sprite.Create(clipTexture, rect, Vector2.zero);
+
+                //前のフレームで作った画像を破棄
+                if (made != null)
+                {
+                    Destroy(made.texture);
+                    Destroy(made);
+                }
+                made = sprite;
 
                 //蔵そうに画像を投入
                 _render.sprite = sprite;

@@ -22,14 +22,14 @@ public class MoveCtrl : MonoBehaviour {
 		//マウスのスクリーン座標をワールド座標に変換。
 		if (Input.GetMouseButtonDown(0)) {
             // Taps on UI are ignored, so pressing buttons does not move the player.
-            if (!myEventSystem.IsPointerOverGameObject(Input.GetTouch(0).fingerId)) {
+            if (!myEventSystem.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1)) {
                 myTargetPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
         }
 
         // Stops within 0.1 units of the target so the body does not overshoot and jitter.
         if (Vector2.Distance(transform.position, myTargetPosition) >= 0.1f) {
-            myRigidbody2d.velocity = (myTargetPosition - transform.position).normalized * _moveSpeed;//速度変更
+            myRigidbody2d.velocity = ((Vector2)(myTargetPosition - transform.position)).normalized * _moveSpeed;//速度変更
                             
         }
 		else {

@@ -44,12 +44,15 @@ public abstract class PageManager : MonoBehaviour
 		this.initData ();
 
 		this._page = 1;
+		this._prevButton.interactable = false;
 
 		// Next is enabled only when there is more than one page.
 		if (this.getMaxPage () > 1) {
 			this._nextButton.interactable = true;
 
 			Debug.Log ("NEXT");
+		} else {
+			this._nextButton.interactable = false;
 		}
 
 		this.changePageText (1);

@@ -15,7 +15,7 @@ public class PlayerFootPrint : MonoBehaviour {
 	void Update () {
 		// Fades out over 2 seconds and then destroys itself.
 		_alpha -= Time.deltaTime / TIME_DELETE;
-		Mathf.Clamp (_alpha, 0.0f, 1.0f);
+		_alpha = Mathf.Clamp (_alpha, 0.0f, 1.0f);
 		Color color = _footPrintImage.color;
 		color.a = _alpha;
 		_footPrintImage.color = color;

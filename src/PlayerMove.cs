@@ -57,6 +57,11 @@ public class PlayerMove : MonoBehaviour, ApplicationPauseInterface
 		SceneManager.sceneLoaded += OnSceneLoaded;
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+	}
+
 	private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 		_angleAnime.updatePlayerInfo();
@@ -223,8 +228,8 @@ public class PlayerMove : MonoBehaviour, ApplicationPauseInterface
 
 	private bool isMovable()
 	{
-		// Walking while moving at most 0.01 units a frame for 0.5 seconds counts as blocked, and
-		// the move is cancelled.
+		// Walking while moving at most 0.01 units a frame for 0.5 seconds in a row counts as
+		// blocked, and the move is cancelled.
 		if(Vector2.Distance(this.transform.position + _pCenter, _oldPosition) <= 0.01f && _moveState.getMoveState() == PlayerMoveState.MoveState.Walk)
 		{
 			_stopSpendTime += Time.deltaTime;
@@ -233,6 +238,10 @@ public class PlayerMove : MonoBehaviour, ApplicationPauseInterface
 				_stopSpendTime = 0.0f;
 				return false;
 			}
+		}
+		else
+		{
+			_stopSpendTime = 0.0f;
 		}
 
 		return true;

@@ -18,6 +18,11 @@ public class PlayerTouch : MonoBehaviour, ApplicationPauseInterface
 		SceneManager.sceneLoaded += OnSceneLoaded;
 	}
 
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+	}
+
 	private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 		var modeGetter = AllDataAccessor.Instance.getMode();

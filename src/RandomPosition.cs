@@ -46,6 +46,7 @@ public class RandomPosition : MonoBehaviour {
         // The start position is the centre of the wander square and is fixed at Awake.
         _spendTime = 0.0f;
         _startPosition = transform.position;
+        _goal = _startPosition;
     }
 	
     /// <summary>
@@ -60,8 +61,6 @@ public class RandomPosition : MonoBehaviour {
 
             float x = Random.Range(_startPosition.x - _radius, _startPosition.x + _radius);
             float y = Random.Range(_startPosition.y - _radius, _startPosition.y + _radius);
-            // Before the first pick, _goal is the zero vector, so the object first drifts toward
-            // the world origin.
             _goal = new Vector2(x, y);
             _spendTime = 0.0f;
         }

@@ -31,6 +31,12 @@ public class RecipeCreatableDetector : MonoBehaviour
         _bagHandler = AllDataAccessor.Instance.getBagHandler();
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneUnloaded -= OnSceneUnloaded;
+    }
+
     //シーンが開始されたらBoxハンドラを再調査
     void OnSceneLoaded(Scene loadScene, LoadSceneMode mode)
     {

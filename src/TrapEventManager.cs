@@ -37,17 +37,17 @@ public class TrapEventManager : MonoBehaviour
     }
     
     /// <summary>
-    /// Loads a saved list. With no saved data it makes one entry of initData for each trap in
-    /// _trapList.
+    /// Loads a saved list. Each trap in _trapList past its end, or every trap with no saved data,
+    /// gets an entry of initData.
     /// </summary>
     private List<int> loadList(string key, int initData)
     {
+        List<int> list = new List<int>();
         if (ES2.Exists(key))
         {
-            return ES2.LoadList<int>(key);
+            list = ES2.LoadList<int>(key);
         }
-        List<int> list = new List<int>();
-        for(int i=0; i< _trapList.Count; i++)
+        for(int i=list.Count; i< _trapList.Count; i++)
         {
             list.Add(initData);
         }

@@ -88,11 +88,14 @@ public class CraftTests : GameTest
 	[Fact]
 	public void J12_CraftListsKnownRecipesShowsTheSelectedOneAndMakesIt()
 	{
+		// A wide, short image: its longer side is fitted to 90% of the 200 wide frame.
+		Build.Set(Assets.Item(Assets.StoneAxe), "_image", Build.Sprite("stone_axe_wide", 300, 40));
 		Give(Assets.Stone, Assets.Branch, Assets.Vine, Assets.Branch);
 		CloseFoundWindows();
 		OpenCraft();
 		Assert.Equal(new[] { "石斧", "木钓竿", "小型陷阱", "绳子" }, Listed());
 		Assert.Equal("石斧", TextOf("CraftRecipeTitle0"));
+		Assert.Equal(180f, Game.Find("CraftRecipeImage").GetComponent<RectTransform>().sizeDelta.x, 2);
 		Assert.Equal("・石头 × 1", TextOf("CraftMaterialText0"));
 		Assert.Equal("・树枝 × 1", TextOf("CraftMaterialText1"));
 		Assert.False(Shows("CraftRecipeHeal") || Shows("CraftBonfireImage"));

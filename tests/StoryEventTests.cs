@@ -120,16 +120,29 @@ public class StoryEventTests : GameTest
 		ES2.Save(true, Ev + DataKey.TAG_EVENT_MONKEY_RESCUE);
 		Game.Click("EventButton");
 		Assert.True(Shows("IvyMonkey"));
-		WaitUntil(() => Shows("MessageWindow"), 5);
+		Sprite growing = null;
+		WaitUntil(() =>
+		{
+			var s = Game.Find("Ivy")?.GetComponent<SpriteRenderer>().sprite;
+			if (s != null && s.rect.height < 400) { growing = s; }
+			return Shows("MessageWindow");
+		}, 5);
 		Assert.False(Shows("IvyMonkey"));
 		Assert.True(ES2.Load<bool>(Ev + DataKey.TAG_EVENT_IVY_CLIMB));
 		WaitUntil(() => Game.Find("Ivy").GetComponent<SpriteRenderer>().sprite?.rect.height == 400, 3);
+		Assert.False(ReferenceEquals(growing, null));
+		Assert.True(growing == null, "the growing vine's earlier sprites are destroyed");
 		Next();
 		Game.Click("YesButton");
 		Game.Wait(3);
 		Game.Pause();
 		Assert.Equal(new Vector3(8, 1.5f, 0), ES2.Load<Vector3>(Player(DataKey.TAG_PLAYER_POSITION)));
 		Game.Resume();
+		// One long frame near the top steps past the goal; the climb still ends there.
+		WaitUntil(() => At("Player").y > 6.45f, 6);
+		Time.timeScale = 2;
+		Game.Frames(1);
+		Time.timeScale = 1;
 		WaitUntil(() => !Shows("EventGuard"), 6);
 		Assert.Equal(new Vector3(8, 6.5f, 0), At("Player"));
 		TapAt(new Vector3(8, 9.6f, 0));

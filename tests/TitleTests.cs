@@ -32,6 +32,9 @@ public class TitleTests : GameTest
 		ES2.Save<ItemSaveInfo>(bag, survivalItems + DataKey.TAG_ITEM_BAG);
 		ES2.Save<bool>(new List<bool> { true, false, false }, survivalItems + DataKey.TAG_ITEM_GET);
 		ES2.Save<bool>(new List<bool> { false, false, true }, freeItems + DataKey.TAG_ITEM_GET);
+		// Free mode has no bag saved and its one screw in the box: nothing of the survival bag counts there.
+		ES2.Delete(freeItems + DataKey.TAG_ITEM_BAG);
+		ES2.Save<ItemSaveInfo>(new List<ItemSaveInfo> { new ItemSaveInfo { ItemIndex = Assets.Screw, Durable = -1 } }, freeItems + DataKey.TAG_ITEM_BOX);
 		ES2.Save(-80f, Base(DataKey.TAG_FLOAT_SOUND));
 		PlayerPrefs.SetInt(DataKey.DATAKEY_INT_GAME_VERSION, 100);
 
@@ -42,6 +45,7 @@ public class TitleTests : GameTest
 		Assert.Equal(1, kept.Count(i => i == Assets.Screw));
 		Assert.Equal(2, kept.Count(i => i == Assets.EmptyBottle));
 		Assert.Equal(2, kept.Count(i => i == Assets.Berry));
+		Assert.Single(ES2.LoadList<ItemSaveInfo>(freeItems + DataKey.TAG_ITEM_BOX));
 		var library = ES2.LoadList<bool>(DataKey.DATAKEY_ITEM_INFO + DataKey.TAG_ITEM_GET_LIBRARY);
 		Assert.Equal(Assets.Items.getItemCount(), library.Count);
 		Assert.Equal(new[] { true, false, true }, library.Take(3));

@@ -75,6 +75,19 @@ public class TrapTests : GameTest
 	}
 
 	[Fact]
+	public void ASpotMissingFromTheSavedListsGetsItsTrap()
+	{
+		ES2.Save<int>(new System.Collections.Generic.List<int> { 0 }, ModeKeyGame() + DataKey.TAG_EVENT_TRAP + "GrasslandScene");
+		ES2.Save<int>(new System.Collections.Generic.List<int> { -2 }, ModeKeyGame() + DataKey.TAG_EVENT_TRAP_CREATE + "GrasslandScene");
+		ES2.Save<int>(new System.Collections.Generic.List<int> { -1 }, ModeKeyGame() + DataKey.TAG_EVENT_TRAP_MEAT + "GrasslandScene");
+		AtSpot(1, true);
+		Bag.addItem(Assets.SmallTrap);
+		SetTrap(0);
+		Assert.Equal("设置了小型陷阱。\n明天再来看看吧。", Message());
+		Assert.Equal(new[] { 0, 1 }, Saved(DataKey.TAG_EVENT_TRAP));
+	}
+
+	[Fact]
 	public void ClosingTheSelectWindowKeepsTheTrap()
 	{
 		AtSpot(0, true);

@@ -1,8 +1,10 @@
 // J5 walking and J6 moving between places.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class WalkTests : GameTest
@@ -49,6 +51,9 @@ public class WalkTests : GameTest
 		Arrive("SeaScene", -12.5f, -4);
 		TapAt(new Vector3(-14.8f, -4, 0));
 		Arrive("GrasslandScene", 13, -5);
+		// The players of the places left behind no longer hear scene loads.
+		var loaded = (System.Delegate)typeof(SceneManager).GetField("sceneLoaded", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		Assert.Single(loaded.GetInvocationList(), h => h.Target is PlayerMove);
 		Game.Tap(1405, 840);
 		Game.Wait(1);
 		var at = Me.transform.position;
@@ -124,7 +129,7 @@ public class WalkTests : GameTest
 	public void WalkBlockedByASolidColliderStopsAfterHalfASecond()
 	{
 		StartSurvival();
-		Walk.Wall("Rock", 2, -2.5f, 1, 3);
+		var rock = Walk.Wall("Rock", 2, -2.5f, 1, 3);
 		Game.Tap(1400, 540);
 		WaitUntil(() => Me.transform.position.x > 1.05f);
 		Game.Frames(2);
@@ -132,6 +137,13 @@ public class WalkTests : GameTest
 		Game.Wait(0.3f);
 		Assert.Equal(PlayerMoveState.MoveState.Walk, State());
 		Assert.Equal(blockedAt, Me.transform.position);
+		// The way clears and the walk goes on; a second stop counts its half second afresh.
+		Object.Destroy(rock.gameObject);
+		Walk.Wall("Rock2", 3.5f, -2.5f, 1, 3);
+		WaitUntil(() => Me.transform.position.x > 2.5f);
+		Game.Frames(3);
+		Game.Wait(0.3f);
+		Assert.Equal(PlayerMoveState.MoveState.Walk, State());
 		Game.Wait(0.4f);
 		Assert.Equal(PlayerMoveState.MoveState.Stop, State());
 		Assert.False(Shows("ArriveArrow"));

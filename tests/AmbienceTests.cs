@@ -1,4 +1,4 @@
-// J23: ambience — clouds, waves, river, waterfall, animals.
+// Ambience — clouds, waves, river, waterfall, animals.
 using System.Collections.Generic;
 using System.Linq;
 using Host;

@@ -1,4 +1,4 @@
-// J9 map items and J10 the bag.
+// Map items and the bag.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +49,7 @@ public class BagTests : GameTest
 	}
 
 	[Fact]
-	public void J9_ATappedItemReachedByThePlayerGoesIntoTheBagOnceADay()
+	public void ATappedItemReachedByThePlayerGoesIntoTheBagOnceADay()
 	{
 		StartSurvival();
 		GoTo("GrasslandScene");
@@ -79,7 +79,7 @@ public class BagTests : GameTest
 	}
 
 	[Fact]
-	public void J10_TheBagShowsItsItemsAndEatingAHealItemRaisesHungerAndLeavesItsBottle()
+	public void TheBagShowsItsItemsAndEatingAHealItemRaisesHungerAndLeavesItsBottle()
 	{
 		StartSurvival();
 		AllDataAccessor.Instance.getHungry().addHungry(-50, true);

@@ -1,4 +1,4 @@
-// J7 day clock and next day, J8 hunger.
+// Day clock and next day, hunger.
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -24,7 +24,7 @@ public class ClockTests : GameTest
 	static float Saved(string tag) { return ES2.Load<float>(DataKey.DATAKEY_GAME_INFO + Survival + tag); }
 
 	[Fact]
-	public void J7ClockRunsInPlacesAndTheDayEndsAtTheBaseCamp()
+	public void ClockRunsInPlacesAndTheDayEndsAtTheBaseCamp()
 	{
 		StartInGrassland();
 		Assert.StartsWith("10:0", Text("TimeText"));
@@ -49,7 +49,7 @@ public class ClockTests : GameTest
 	}
 
 	[Fact]
-	public void J8HungerFallsShowsDangerIsEatenAndCollapsesIntoTheNextDay()
+	public void HungerFallsShowsDangerIsEatenAndCollapsesIntoTheNextDay()
 	{
 		StartInGrassland(21f);
 		Assert.Equal("hungry_meter", Game.Find("HungryMeter").GetComponent<Image>().sprite.name);

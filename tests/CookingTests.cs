@@ -1,4 +1,4 @@
-// J14 cooking at the base camp.
+// Cooking at the base camp.
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -39,7 +39,7 @@ public class CookingTests : GameTest
 	static void Next() { var p = Camera.main.WorldToScreenPoint(Cooking.Pot); Game.Tap(p.x, p.y); Game.Wait(0.3f); }
 
 	[Fact]
-	public void J14_GunpowderLightsThePotThenAKnownCookingRecipeIsCooked()
+	public void GunpowderLightsThePotThenAKnownCookingRecipeIsCooked()
 	{
 		Give(Assets.Stone, Assets.Branch, Assets.SmallFish, Assets.Gunpowder);
 		UsePot();

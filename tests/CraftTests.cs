@@ -1,4 +1,4 @@
-// J11 recipes found, J12 crafting.
+// Recipes found, crafting.
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -44,7 +44,7 @@ public class CraftTests : GameTest
 	static void Craft() { Assert.True(Game.Click("CraftMakeButton")); Assert.True(Game.Click("CraftMadeOkButton")); Game.Wait(0.2f); }
 
 	[Fact]
-	public void J11_LastMissingMaterialShowsTheRecipeWithTimeStoppedThenTheTutorial()
+	public void LastMissingMaterialShowsTheRecipeWithTimeStoppedThenTheTutorial()
 	{
 		Assert.False(Game.Find("CraftButton").GetComponent<Button>().interactable);
 		Give(Assets.Stone);
@@ -86,7 +86,7 @@ public class CraftTests : GameTest
 	}
 
 	[Fact]
-	public void J12_CraftListsKnownRecipesShowsTheSelectedOneAndMakesIt()
+	public void CraftListsKnownRecipesShowsTheSelectedOneAndMakesIt()
 	{
 		// A wide, short image: its longer side is fitted to 90% of the 200 wide frame.
 		Build.Set(Assets.Item(Assets.StoneAxe), "_image", Build.Sprite("stone_axe_wide", 300, 40));

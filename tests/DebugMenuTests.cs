@@ -1,4 +1,4 @@
-// J22: the debug menu.
+// The debug menu.
 using System.IO;
 using System.Linq;
 using Host;

@@ -1,4 +1,4 @@
-// J16: fishing at the sea's "Fishing" spot.
+// Fishing at the sea's "Fishing" spot.
 using Host;
 using UnityEngine;
 using UnityEngine.UI;

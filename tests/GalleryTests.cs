@@ -1,4 +1,4 @@
-// J21: the gallery.
+// The gallery.
 using System.Linq;
 using Host;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J13: the item box at the base camp.
+// The item box at the base camp.
 using System.Linq;
 using Host;
 using UnityEngine;

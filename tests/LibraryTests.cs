@@ -1,4 +1,4 @@
-// J15: the item library, the third tab of the item box window.
+// The item library, the third tab of the item box window.
 using System.Linq;
 using Host;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J18 part 2: the pond (disk and rod throws) and the two ruin doors, run as a player would, and
+// The pond (disk and rod throws) and the two ruin doors, run as a player would, and
 // the rules they rest on: what can be thrown, a wrong item lost, disks picked up once and saved,
 // the puzzle's flips and reset, saved flags and free mode opening them.
 using System.Linq;

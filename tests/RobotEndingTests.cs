@@ -1,4 +1,4 @@
-// J19: the robot on the hill (engine, fuel, leaving) and the ending that opens free mode and
+// The robot on the hill (engine, fuel, leaving) and the ending that opens free mode and
 // resets the survival data.
 using Host;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J18 part 1: the story events run from their event areas as a player would, on both branches,
+// The story events run from their event areas as a player would, on both branches,
 // and the rules they rest on (each saves its flag and stays done; free mode opens them).
 using System.Linq;
 using Host;

@@ -1,4 +1,4 @@
-// J1-J4: the title screen.
+// The title screen.
 using System.Collections.Generic;
 using System.Linq;
 using Host;

@@ -1,4 +1,4 @@
-// J17: traps at the grassland's two trap spots.
+// Traps at the grassland's two trap spots.
 using Host;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J5 walking and J6 moving between places.
+// Walking and moving between places.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// J20 warp gates: a gate alone has nowhere to go; an ad opens a closed gate (saved, ivy cut,
+// Warp gates: a gate alone has nowhere to go; an ad opens a closed gate (saved, ivy cut,
 // animated); the warp window lists only the other open gates and takes the player there; closing
 // it ends the event; a closed or failed ad leaves the gate shut; free mode opens every gate.
 using System;

@@ -1,4 +1,4 @@
-// Ambience (J23): what makes the places alive without input. Clouds drift over the open places,
+// Ambience: what makes the places alive without input. Clouds drift over the open places,
 // waves roll on the sea shore, the waterfall place has its river, waterfall, splashes and sound,
 // lotus flowers float in the jungle, butterflies wander in the grove, and animals may wait in the
 // grassland, forest and hill (the hill's stands by an off-limit cliff). The shared root sets the

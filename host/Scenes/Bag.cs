@@ -1,4 +1,4 @@
-// The bag on the shared root (J10): the bag button, the bag window with its 16 slots, the item
+// The bag on the shared root: the bag button, the bag window with its 16 slots, the item
 // window (name, description, image, energy, eat and delete), the sort button with its "sorted"
 // window, and the bag-full window that map items open. All live under SharedUI, shown in places.
 // Named: "BagWindow", "ItemWindow", "ItemInfoKeeper", "BagFullWindow".

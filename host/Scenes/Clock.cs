@@ -1,4 +1,4 @@
-// The day clock and hunger (J7, J8): on the shared root the clock UI, the sunset tint, the hunger
+// The day clock and hunger: on the shared root the clock UI, the sunset tint, the hunger
 // meter with its alert, the day end and hunger windows (each closed by a button) and the pause hook
 // that saves the time; in every place the hunger label beside the event button; on the hill the sky.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Cooking at the base camp (J14): the pot (Bonfire, its fire), the "Cooking" event area with
+// Cooking at the base camp: the pot (Bonfire, its fire), the "Cooking" event area with
 // CookingEventHandler, the fire's glow (BonfireEffect) and the cooking window.
 using UnityEngine;
 using static Host.Build;

@@ -1,4 +1,4 @@
-// Recipes found and crafting (J11, J12), on the shared root: FindRecipe's recipe window and
+// Recipes found and crafting, on the shared root: FindRecipe's recipe window and
 // invention tutorial, and the craft screen the craft button opens. RecipeScreen also builds the
 // cooking window of the base camp (Cooking.cs), which works the same way.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// SeaScene: the fishing spot (J16). The "Fishing" event area with its FishingEventHandler, the rod
+// SeaScene: the fishing spot. The "Fishing" event area with its FishingEventHandler, the rod
 // selector listing the bag, the casting show (PlayerFishing on the player, the splash, the fishing
 // button) and the view of the catch.
 using System;

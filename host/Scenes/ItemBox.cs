@@ -1,4 +1,4 @@
-// J13, BaseCampScene: the item box. The "ItemBox" event area opens the box window (bag and box
+// BaseCampScene: the item box. The "ItemBox" event area opens the box window (bag and box
 // tabs, pages, deposit and pull-out, sort); its level-up button leads to the upgrade's material
 // window and its close button ends the event (both pass EventEndState values to clickBoxButton).
 // The box's image on the map changes with its level behind a fade.

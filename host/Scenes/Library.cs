@@ -1,4 +1,4 @@
-// J15, BaseCampScene: the item library, the third tab of the item box window. It lists every item
+// BaseCampScene: the item library, the third tab of the item box window. It lists every item
 // of the item list 16 to a page; items obtained in either mode show their image and open their
 // details, the others show the question mark and cannot be pressed. The tab shows no box pages,
 // level-up or sort (ItemBoxSortHandler ignores a tab name other than the bag's and the box's).

@@ -1,4 +1,4 @@
-// The items lying in the places (J9): each place's OnMapItemCreator with its items, drop rates
+// The items lying in the places: each place's OnMapItemCreator with its items, drop rates
 // and markers, the map item prefab and the empty bottle prefab.
 using System;
 using System.Collections.Generic;

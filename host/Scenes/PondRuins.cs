@@ -1,4 +1,4 @@
-// J18 story events, part 2: the pond in the cave behind the waterfall (PondScene, past the rock
+// Story events: the pond in the cave behind the waterfall (PondScene, past the rock
 // of CaveScene) where a thrown light disk brings two disks out and then a thrown bamboo rod the
 // legendary rod, and the two ruins: the east ruin (Ruin1Scene, entered from the grassland's
 // north-east past the river) whose door the ruin disk opens, and the north ruin behind it

@@ -1,4 +1,4 @@
-// J19 the robot and the ending. The broken robot stands on the hill (its sky is where it flies
+// The robot and the ending. The broken robot stands on the hill (its sky is where it flies
 // off): the "RobotBack" event area in front of it opens the parts window (engine, tank, power);
 // the engine comes out into the bag and goes back, the tank takes ten oil flowers, and with both
 // the robot leaves in its movie and the fade leads to EndingScene. There the robot (or the boat)

@@ -1,4 +1,4 @@
-// J18 story events, part 1: the start message (base camp), the bridge (grassland, on the way east
+// Story events: the start message (base camp), the bridge (grassland, on the way east
 // over the river), the monkey and the ivy (jungle), the spring and the waterfall cave entrance
 // (waterfall), and the cave with the rock that blocks the way on through it. Each event is an
 // event area with its handler and the objects, clips and movie the handler uses; its steps are

@@ -1,4 +1,4 @@
-// GrasslandScene: the trap spots (J17). A TrapEventManager keeps each spot's trap, day and meat;
+// GrasslandScene: the trap spots. A TrapEventManager keeps each spot's trap, day and meat;
 // each "Trap" event area has a TrapEventHandler with its small and big trap images. The spots share
 // the select window (the bag, only traps pressable), the get window and the item keeper.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J20 warp gates: a gate in every place (the "Warp" event area with its WarpEventHandler, the ivy
+// Warp gates: a gate in every place (the "Warp" event area with its WarpEventHandler, the ivy
 // that covers a closed gate, the gate and base animations of an open one), the ad window that
 // offers a rewarded ad to open a closed gate, and the warp window with a button per place (the
 // PlaceText on its label; the button saves the arrival beside that place's gate and fades there,

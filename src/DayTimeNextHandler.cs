@@ -61,7 +61,7 @@ public class DayTimeNextHandler : MonoBehaviour
 		string itemInfo = mode.addModeInfo (DataKey.DATAKEY_ITEM_INFO, mode.getMode());
 
 		ES2.Save (false, itemInfo + DataKey.TAG_COOKING_FIRE);
-		ES2.Save (new Vector3 (-999f, -999f, -999f), playerInfo + DataKey.TAG_PLAYER_POSITION);
+		ES2.Save (new Vector3 (ConstData.INIT_VALUE, ConstData.INIT_VALUE, ConstData.INIT_VALUE), playerInfo + DataKey.TAG_PLAYER_POSITION);
 		ES2.Save (string.Empty, playerInfo + DataKey.TAG_PLAYER_SCENE);
 		ES2.Save (270f, playerInfo + DataKey.TAG_PLAYER_ANGLE);
 
@@ -69,12 +69,12 @@ public class DayTimeNextHandler : MonoBehaviour
 
 		// The wake hour defaults to 10. With bed, the saved fast-morning hour is used. Either way
 		// it is clamped to 6..10, so a stored 4 becomes 6.
-		int morning = 10;
+		int morning = ConstData.TIME_START_DAY;
 		if (bed) {
 			morning = ES2.Load<int> (playerInfo + DataKey.TAG_PLAYER_MORNING_FAST);
 		} 
 
-		morning = Mathf.Clamp (morning, 6, 10);
+		morning = Mathf.Clamp (morning, 6, ConstData.TIME_START_DAY);
 		ES2.Save (morning, playerInfo + DataKey.TAG_PLAYER_MORNING);
 		AllDataAccessor.Instance.getDayTimer ().gotoNextDay ();
 
@@ -84,7 +84,7 @@ public class DayTimeNextHandler : MonoBehaviour
 			val = val < 100f ? 100f : val;
 
 			ES2.Save (val, playerInfo + DataKey.TAG_PLAYER_HUNGRY);
-			AllDataAccessor.Instance.getHungry ().addHungry (100f, false);
+			AllDataAccessor.Instance.getHungry ().addHungry (ConstData.NEXTDAY_FALL_HUNGRY, false);
 		}
 	}
 

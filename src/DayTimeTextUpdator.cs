@@ -110,7 +110,7 @@ public class DayTimeTextUpdator : MonoBehaviour
 		int morning = ES2.Load<int> (playerInfo + DataKey.TAG_PLAYER_MORNING);
 		// The gauge runs from the wake hour to 19:00. Morning 10 gives 540 minutes, so 270 elapsed
 		// minutes gives a fill of 0.5.
-		float maxMinuts = (19 - morning) * 60;
+		float maxMinuts = (ConstData.TIME_END_DAY - morning) * 60;
 		this._timeGauge.fillAmount = 1f - (spendMinuts / maxMinuts);
 
 		this._oldSpendMinuts = spendMinuts;

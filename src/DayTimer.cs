@@ -13,7 +13,7 @@ public class DayTimer : MonoBehaviour, ApplicationPauseInterface {
     /// <summary>
     /// Negative until a scene loads, so the day length is only known after OnSceneLoaded runs.
     /// </summary>
-    private float _endTime = -999;
+    private float _endTime = ConstData.INIT_VALUE;
     private float _spendTime;
     private int _spendDay;
     private bool _spendDayMax;
@@ -45,7 +45,7 @@ public class DayTimer : MonoBehaviour, ApplicationPauseInterface {
         var morning = ES2.Load<int>(playerKey + DataKey.TAG_PLAYER_MORNING);
         // Day length in seconds is 20 per hour between the morning hour and 19, e.g. morning 7
         // gives (19-7)*20 = 240.
-        _endTime = (19 - morning) * 20;
+        _endTime = (ConstData.TIME_END_DAY - morning) * ConstData.TIME_HOUR;
 
         // Leaving play scenes clears the load flags so the next play scene reloads saved time.
         if (!isGamePlayScene(scene.name)) {

@@ -53,7 +53,7 @@ public class EventPlayerButton : MonoBehaviour
                 // Slot 0 of the saved tutorial flags marks the start message as already shown; if
                 // it is set, the start message is not replayed.
                 List<bool> tutorial = ES2.LoadList<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
-                if (tutorial[0]) yield break;   //開始メッセージは0
+                if (tutorial[(int)ConstData.TUTORIAL_KIND.START_MESSAGE]) yield break;   //開始メッセージは0
                 Debug.Log("初めのメッセージ");
                 StartCoroutine(clickEventCoroutine(true));
             }

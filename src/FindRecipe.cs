@@ -199,9 +199,9 @@ public class FindRecipe : MonoBehaviour {
                 // インベントリーのチュートリアル表示
                 var tutorialFinishs = ES2.LoadList<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
                 // Tutorial entry 5 is shown once, after the last recipe, and then marked done.
-                if (!tutorialFinishs[5]) {
+                if (!tutorialFinishs[(int)ConstData.TUTORIAL_KIND.INVENTION]) {
                     _inventTuto.SetActive(true);
-                    tutorialFinishs[5] = true;
+                    tutorialFinishs[(int)ConstData.TUTORIAL_KIND.INVENTION] = true;
                     ES2.Save(tutorialFinishs, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
                 }
 

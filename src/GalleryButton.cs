@@ -27,7 +27,7 @@ public class GalleryButton : MonoBehaviour
     {
         // Each page holds 9 slots and indexes start at 1. For example, _baseIndex 2 on page 3
         // gives 1 + 2 + 18 = 21.
-        _index = 1 + _baseIndex + (page - 1) * 9;
+        _index = 1 + _baseIndex + (page - 1) * ConstData.NUM_GALLERY_VIEW;
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class GalleryPageManager : PageManager
     private void Awake()
     {
         // 9 images per page, rounded up. For example, 20 images gives ceil(2.22) = 3 pages.
-        _maxPage = Mathf.CeilToInt(_galleryImageList.getSpriteCount() / 9.0f);
+        _maxPage = Mathf.CeilToInt(_galleryImageList.getSpriteCount() / (float)ConstData.NUM_GALLERY_VIEW);
     }
 
     protected override int getMaxPage()

@@ -11,7 +11,7 @@ public class GalleryTutorialHandler : MonoBehaviour
     {
         List<bool> tutorial = ES2.LoadList<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
         // Slot 6 of the tutorial flags marks the gallery tutorial as seen.
-        if (!tutorial[6]) StartCoroutine("tutorialCouroutine");
+        if (!tutorial[(int)ConstData.TUTORIAL_KIND.GALLERY]) StartCoroutine("tutorialCouroutine");
     }
 
     private IEnumerator tutorialCouroutine()
@@ -22,7 +22,7 @@ public class GalleryTutorialHandler : MonoBehaviour
         // shows the tutorial again.
         yield return new WaitUntil(() => !_tutorialWindow.activeSelf);
 
-        tutorial[6] = true;
+        tutorial[(int)ConstData.TUTORIAL_KIND.GALLERY] = true;
         ES2.Save(tutorial, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
     }
 }

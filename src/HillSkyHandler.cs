@@ -15,7 +15,7 @@ public class HillSkyHandler : MonoBehaviour
 	[SerializeField]
 	private Color _colorNight = new Color (0f, 0f, 0.1f, 130f / 255f);
 
-	private float _maxTime = -999f;
+	private float _maxTime = ConstData.INIT_VALUE;
 
 	private static float TIME_CHANGE_SPEED = 24f;
 	private static float TIME_WAIT = 6f;
@@ -28,7 +28,7 @@ public class HillSkyHandler : MonoBehaviour
 		int morning = ES2.Load<int> (playerInfo + DataKey.TAG_PLAYER_MORNING);
 		// This is in getSpendTime units, at 20 per hour (3 minutes each, as on the clock). Morning
 		// 10 gives 180.
-		this._maxTime = (19 - morning) * 20;
+		this._maxTime = (ConstData.TIME_END_DAY - morning) * ConstData.TIME_HOUR;
 
 		this.updateColor (this._colorMorning);
 	}

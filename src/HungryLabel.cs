@@ -29,7 +29,7 @@ public class HungryLabel : MonoBehaviour
 		HungryUpdator updator = AllDataAccessor.Instance.getHungry ();
 
 		// Shown only at 20 percent or below.
-		if (updator.getHungryPercent () > 20) {
+		if (updator.getHungryPercent () > ConstData.HUNGRY_DANGER) {
 			this._hungryImage.enabled = false;
 			return;
 		}

@@ -31,7 +31,7 @@ public class HungryMetor : MonoBehaviour
 		bool limit = this._hungryUpdator.isHungryLimit ();
 
 		// Danger state applies at 20 percent or below, or at the hunger limit.
-		if (per > 20 && !limit) {
+		if (per > ConstData.HUNGRY_DANGER && !limit) {
 			
 			if (!this._state) {
 				this._metorImage.sprite = this._defaultMetor;

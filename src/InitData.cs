@@ -245,7 +245,7 @@ public class InitData : MonoBehaviour
         ES2.Save<bool>(new List<bool>(), mode.addModeInfo(key, modeState) + DataKey.TAG_ITEM_GET);
 
         //アイテムボックスの格納数。レベルにより増減する
-        ES2.Save<int>(8, mode.addModeInfo(key, modeState) + DataKey.TAG_ITEMBOX_NUM);
+        ES2.Save<int>(ConstData.NUM_ITEMBOX, mode.addModeInfo(key, modeState) + DataKey.TAG_ITEMBOX_NUM);
 
         //クラフト元アイテムリストを初期化する
         ES2.Save<bool>(new List<bool>(), mode.addModeInfo(key, modeState) + DataKey.TAG_INVENTION);
@@ -271,7 +271,7 @@ public class InitData : MonoBehaviour
         string key = DataKey.DATAKEY_PLAYER_INFO;
 
         //プレイヤー位置
-        Vector3 position = new Vector3(-999f, -999f, -999f);
+        Vector3 position = new Vector3(ConstData.INIT_VALUE, ConstData.INIT_VALUE, ConstData.INIT_VALUE);
         ES2.Save<Vector3>(position, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_POSITION);
 
         //シーン内容
@@ -285,10 +285,10 @@ public class InitData : MonoBehaviour
         ES2.Save<float>(270f, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_ANGLE);
 
         //そこからベッド移動の消費時間
-        ES2.Save<int>(10, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_MORNING);
+        ES2.Save<int>(ConstData.TIME_START_DAY, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_MORNING);
 
         //そこからベッド移動の消費時間
-        ES2.Save<int>(10, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_MORNING_FAST);
+        ES2.Save<int>(ConstData.TIME_START_DAY, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_MORNING_FAST);
 
         //空白
         ES2.Save<string>(string.Empty, mode.addModeInfo(key, modeState) + DataKey.TAG_PLAYER_START_SCENE);

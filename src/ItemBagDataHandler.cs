@@ -115,7 +115,7 @@ public class ItemBagDataHandler : MonoBehaviour {
     public bool isFull()
     {
         // 16 matches the limit in addItem and the number of buttons built by ItemPrefabCreator.
-        if (_itemList.Count >= 16)
+        if (_itemList.Count >= ConstData.MAX_BAG)
         {
             return true;
         }
@@ -173,7 +173,7 @@ public class ItemBagDataHandler : MonoBehaviour {
     {
         Debug.Log("addItem:" + itemIndex + " durable:" + durable);
         //16以上もったら追加しない
-        if(_itemList.Count >= 16)
+        if(_itemList.Count >= ConstData.MAX_BAG)
         {
             Debug.Log("カバンいっぱい");
 

@@ -108,7 +108,7 @@ public class ItemBoxEventHandler : BaseEventHandler
         if (info.EventNumber == 1)
         {
             //最大レベルまであげたら終わり
-            if (_boxLevel >= 3)
+            if (_boxLevel >= ConstData.MAX_LEVEL_ITEMBOX)
             {
                 _levelUpButton.interactable = false;
             }

@@ -40,7 +40,7 @@ public class ItemPrefabCreator : MonoBehaviour
     {
         // 16 slots match the bag limit in ItemBagDataHandler. Each OnEnable instantiates 16
         // buttons under _content.
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < ConstData.MAX_BAG; i++)
         {
             //プレハブ生成
             GameObject prefab = Instantiate(_prefab, _content.transform);

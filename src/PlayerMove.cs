@@ -39,10 +39,10 @@ public class PlayerMove : MonoBehaviour, ApplicationPauseInterface
 		Debug.Log("PlayerMoveAwake:" + _initPos + " nowPos" + this.transform.position);
 		// -999 in x marks "no pending position"; after applying a saved one it is overwritten with
 		// that marker so it is applied only once.
-		if(!Mathf.Approximately(-999.0f, _initPos.x))
+		if(!Mathf.Approximately(ConstData.INIT_VALUE, _initPos.x))
 		{
 			this.transform.position = _initPos;
-			ES2.Save(new Vector3(-999.0f, -999.0f, -999.0f), key + DataKey.TAG_PLAYER_POSITION);
+			ES2.Save(new Vector3(ConstData.INIT_VALUE, ConstData.INIT_VALUE, ConstData.INIT_VALUE), key + DataKey.TAG_PLAYER_POSITION);
 		}
 		_oldPosition = this.transform.position;
 		_stopSpendTime = 0.0f;

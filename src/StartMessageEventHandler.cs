@@ -25,7 +25,7 @@ public class StartMessageEventHandler : BaseEventHandler
 		// Expects a saved list of at least five flags; the first marks the opening tutorial as
 		// seen.
 		List<bool> stateList = ES2.LoadList<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
-		if (stateList[0])
+		if (stateList[(int)ConstData.TUTORIAL_KIND.START_MESSAGE])
 		{
 			this.gameObject.SetActive(false);
 		}
@@ -89,11 +89,11 @@ public class StartMessageEventHandler : BaseEventHandler
 	{
 		List<bool> stateList = ES2.LoadList<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
 		// Flags 0 to 4 are all set to true when the tutorial ends.
-		stateList[0] = true;
-		stateList[1] = true;
-		stateList[2] = true;
-		stateList[3] = true;
-		stateList[4] = true;
+		stateList[(int)ConstData.TUTORIAL_KIND.START_MESSAGE] = true;
+		stateList[(int)ConstData.TUTORIAL_KIND.SEARCH] = true;
+		stateList[(int)ConstData.TUTORIAL_KIND.HUNGRY] = true;
+		stateList[(int)ConstData.TUTORIAL_KIND.QUESTION] = true;
+		stateList[(int)ConstData.TUTORIAL_KIND.SLEEP] = true;
 		ES2.Save<bool>(stateList, DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_TUTORIAL);
 	}
 }

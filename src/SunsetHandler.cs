@@ -16,7 +16,7 @@ public class SunsetHandler : MonoBehaviour {
     private static float TIME_CHANGE_SPEED = 24f;
     private static float TIME_WAIT = 6f;
 
-    private float _maxTime = -999;
+    private float _maxTime = ConstData.INIT_VALUE;
 
     /// <summary>
     /// Starts clear so nothing is tinted before the first scene reports its day length.

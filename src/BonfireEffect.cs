@@ -17,7 +17,7 @@ public class BonfireEffect : MonoBehaviour {
     private float COLOR_ALFA = 0.40392157f;
 
     private void Start() {
-        _mainCamera = GameObject.Find("Main Camera").gameObject.GetComponent<Camera>();
+        _mainCamera = GameObject.Find("Main Camera").GetComponent<Camera>();
         fire();
     }
 

@@ -122,7 +122,7 @@ public class BridgeRepairEventHandler : BaseEventHandler {
             spendTime += Time.deltaTime;
             // Alpha is not clamped, so the last frame can go slightly past 1 or below 0 before the
             // loop ends.
-            float alpha = spendTime / sec * 1;
+            float alpha = spendTime / sec;
             if (!fadeOut)
                 alpha = 1 - alpha;
 

@@ -55,8 +55,7 @@ public class CookingEventHandler : BaseEventHandler {
             // The fire flag key includes mode information, so each mode keeps its own lit state.
             ModeGetter mode = AllDataAccessor.Instance.getMode();
             string itemKey = mode.addModeInfo(DataKey.DATAKEY_ITEM_INFO, mode.getMode());
-            bool isFire = ES2.Load<bool>(itemKey + DataKey.TAG_COOKING_FIRE);
-			return isFire;
+            return ES2.Load<bool>(itemKey + DataKey.TAG_COOKING_FIRE);
         }
         //火薬
         if (info.EventNumber == 3) {

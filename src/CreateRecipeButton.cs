@@ -189,7 +189,7 @@ public class CreateRecipeButton : MonoBehaviour {
         Debug.Log("レシピ名:" + _myRecipe.Complete.Name);
 
         //レシピ内テキストを入れ替える
-        int TEXT_NUM = (3);//タイトルのテキスト数
+        int TEXT_NUM = 3;//タイトルのテキスト数
         // Entries 0-2 are all title texts and get the same name.
         for (i = 0; i < TEXT_NUM; ++i) {
             _recipeTextList[i].text = _myRecipe.Complete.Name;         
@@ -243,8 +243,7 @@ public class CreateRecipeButton : MonoBehaviour {
 
         //比率を調整
         float per = _baseFrameSize.x / 256f;
-        Sprite sp = materialSp;
-        Vector2 materialSize = new Vector2(sp.rect.width * per, sp.rect.height * per);
+        Vector2 materialSize = new Vector2(materialSp.rect.width * per, materialSp.rect.height * per);
 
         Debug.Log("per:" + per + " 前size:x:" + materialSize.x + " sizey:" + materialSize.y + " frame:" + _baseFrameSize);
 

@@ -9,8 +9,7 @@ public class DebugBatRemoveEventDetailHandler : BaseDebugEventDetailHandler {
 	//デバッグ用イベント機能のトグルを初期化
 	//main
 	public override void initEventButton() {
-		var state = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_BAT_REMOVE);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_BAT_REMOVE);
 	}
 
 	//イベントの状態変更

@@ -9,8 +9,7 @@ public class DebugBigBirdEventDtailHandler : BaseDebugEventDetailHandler {
 	//デバッグ用イベント機能のトグルを初期化
 	//main
 	public override void initEventButton() {
-		var state = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_BIG_BIRD);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_BIG_BIRD);
 	}
 
 	//イベントの状態変更

@@ -12,8 +12,7 @@ public class DebugCookingFireEventDetailHandler : BaseDebugEventDetailHandler {
         // The key depends on the current mode, so each mode keeps its own fire state.
         var modeGetter = AllDataAccessor.Instance.getMode();
         string itemKey = modeGetter.addModeInfo(DataKey.DATAKEY_ITEM_INFO, modeGetter.getMode());
-		var state = ES2.Load<bool> (itemKey + DataKey.TAG_COOKING_FIRE);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (itemKey + DataKey.TAG_COOKING_FIRE);
 	}
 
 	//イベントの状態変更

@@ -9,8 +9,7 @@ public class DebugIvyEventDetailHandler : BaseDebugEventDetailHandler {
 	//デバッグ用イベント機能のトグルを初期化
 	//main
 	public override void initEventButton() {
-		var state = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_IVY_CLIMB);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_IVY_CLIMB);
 	}
 
 	//イベントの状態変更

@@ -8,8 +8,7 @@ public class DebugRobotRepairEventDetailHandler : BaseDebugEventDetailHandler {
 	//デバッグ用イベント機能のトグルを初期化
 	//main
 	public override void initEventButton() {
-		var state = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENDING);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENDING);
 	}
 
 	//イベントの状態変更

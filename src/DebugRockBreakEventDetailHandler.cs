@@ -8,8 +8,7 @@ public class DebugRockBreakEventDetailHandler : BaseDebugEventDetailHandler {
 	//デバッグ用イベント機能のトグルを初期化
 	//main
 	public override void initEventButton() {
-		var state = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROCK_BREAK);
-		_eventState = state;
+		_eventState = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROCK_BREAK);
 	}
 
 	//イベントの状態変更

@@ -42,8 +42,7 @@ public class EventArea : MonoBehaviour {
             return null;
         }
 
-        EventInfoKeeper next = getSameExecuteNumberInfo(number);
-        return next;
+        return getSameExecuteNumberInfo(number);
     }
 
     private int getNextExecuteNumber(EventInfoKeeper before, bool yesState) {

@@ -27,7 +27,7 @@ public class FadeEventCoroutine : MonoBehaviour {
             // Alpha depends on time spent, not on frame count. For example, sec 1 at 30 fps takes
             // about 30 frames.
             spendTime += Time.deltaTime;
-            float alpha = spendTime / sec * 1;
+            float alpha = spendTime / sec;
             if (!fadeOut)
                 alpha = 1 - alpha;
 

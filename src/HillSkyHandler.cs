@@ -59,8 +59,7 @@ public class HillSkyHandler : MonoBehaviour
 			float b = (this._colorNight.b - this._colorSunset.b) * per + this._colorSunset.b;
 			float a = (this._colorNight.a - this._colorSunset.a) * per + this._colorSunset.a;
 
-			Color c = new Color (r, g, b, a);
-			color = c;
+			color = new Color (r, g, b, a);
 
 		} else if (time >= this._maxTime - (TIME_CHANGE_SPEED + TIME_WAIT) * 2) {
 			
@@ -76,8 +75,7 @@ public class HillSkyHandler : MonoBehaviour
 			float b = (this._colorSunset.b - this._colorMorning.b) * per + this._colorMorning.b;
 			float a = (this._colorSunset.a - this._colorMorning.a) * per + this._colorMorning.a;
 
-			Color c = new Color (r, g, b, a);
-			color = c;
+			color = new Color (r, g, b, a);
 
 		} else {
 			color = this._colorMorning;

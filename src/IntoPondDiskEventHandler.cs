@@ -160,7 +160,7 @@ public class IntoPondDiskEventHandler : IntoPondBaseEventHandler
 
             // Looks the player up by name rather than using _player, so the scene object must be
             // named exactly "Player".
-            GameObject player = GameObject.Find("Player").gameObject;
+            GameObject player = GameObject.Find("Player");
             PlayerTouch pTouch = player.GetComponent<PlayerTouch>();
             PlayerMoveState moveState
                 = player.GetComponent<PlayerMoveState>();

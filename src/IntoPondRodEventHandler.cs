@@ -142,7 +142,7 @@ public class IntoPondRodEventHandler : IntoPondBaseEventHandler
             _gurdWindow.SetActive(true);
 
             // Looked up by the name "Player", the same as in the disk handler.
-            GameObject player = GameObject.Find("Player").gameObject;
+            GameObject player = GameObject.Find("Player");
             PlayerTouch pTouch = player.GetComponent<PlayerTouch>();
             PlayerMoveState moveState
                 = player.GetComponent<PlayerMoveState>();

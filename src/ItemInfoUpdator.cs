@@ -63,10 +63,9 @@ public class ItemInfoUpdator : MonoBehaviour {
         float bai = _baseFrameSize.x / 256;
         // bai scales a 256 px sprite to the base width. Example: base 200 gives 0.78125, so a
         // 128×64 sprite becomes 100×50. The sprite must not be null.
-        Sprite sp = materialSp;
 
         //スプライトのサイズ
-        Vector2 size = new Vector2(sp.rect.width * bai, sp.rect.height * bai);
+        Vector2 size = new Vector2(materialSp.rect.width * bai, materialSp.rect.height * bai);
         float minSize = 0.6f;
         float maxSize = 0.9f;
 
@@ -108,7 +107,7 @@ public class ItemInfoUpdator : MonoBehaviour {
         }
 
         // Sizes between the two bands keep the plain scaled sprite size.
-        frameRect.sizeDelta = new Vector2(size.x,  size.y);
+        frameRect.sizeDelta = size;
     }
     #region use unity monobehaviour function
     void OnEnable()

@@ -52,10 +52,9 @@ public abstract class ItemPrefabDataSetter : MonoBehaviour
         float bai = _baseFrameSize.x / 256;
         // Example: base width 200 gives bai 0.78125. A 512×512 sprite becomes 400×400, which is
         // over 180 on both sides, so it shrinks to 180×180.
-        Sprite sp = materialSp;
 
         //スプライトのサイズ
-        Vector2 size = new Vector2(sp.rect.width * bai, sp.rect.height * bai);
+        Vector2 size = new Vector2(materialSp.rect.width * bai, materialSp.rect.height * bai);
 
         //画像フレームの基準x縦,横共に70パーセントより小さい場合はその大きさにする
         if (size.x < _baseFrameSize.x * 0.7f && size.y < _baseFrameSize.x * 0.7f)
@@ -95,7 +94,7 @@ public abstract class ItemPrefabDataSetter : MonoBehaviour
         }
 
         // Sizes between the two bands keep the plain scaled size. The sprite must not be null.
-        frameRect.sizeDelta = new Vector2(size.x, size.y);
+        frameRect.sizeDelta = size;
     }
     #endregion
 }

@@ -31,8 +31,6 @@ public static class MathUtility
         float angleRadian = calcRadian2D(center, target);
 
         //変換する
-        float angle = angleRadian * Mathf.Rad2Deg;
-
-        return angle;
+        return angleRadian * Mathf.Rad2Deg;
     }
 }

@@ -53,7 +53,7 @@ public class MonkeyRescueEventHandler : BaseEventHandler
 			_gurdArea.SetActive(true);
 			_rock.transform.Find("OffLimit").gameObject.SetActive(false);
 
-			GameObject player = GameObject.Find("Player").gameObject;
+			GameObject player = GameObject.Find("Player");
 			PlayerTouch pTouch = player.GetComponent<PlayerTouch>();
 			PlayerMoveState moveState = player.GetComponent<PlayerMoveState>();
 			Animator animator = player.GetComponent<Animator>();

@@ -38,8 +38,7 @@ public class OnMapEmptyBottleObject : BaseOnMapItemObject {
 		ModeGetter modeAdd = AllDataAccessor.Instance.getMode();
 		string mode = modeAdd.addModeInfo (DataKey.DATAKEY_ITEM_INFO, modeAdd.getMode ());
 		string scene = SceneManager.GetActiveScene().name;
-		string key = mode + DataKey.TAG_EMPTY_BOTTLE + scene;
-		return key;
+		return mode + DataKey.TAG_EMPTY_BOTTLE + scene;
 	}
 
 }

@@ -19,8 +19,7 @@ public class PlaceText : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
-		string str = StaticTextManager.Instance.getText (this._key);
-		this._text.text = str;
+		this._text.text = StaticTextManager.Instance.getText (this._key);
 	}
 
 }

@@ -18,14 +18,14 @@ public class PlayerFishing : MonoBehaviour {
 	public IEnumerator startFishing(MaterialItemInfo rod, float sec) {
 		_animator.Play ("PlayerFishing");
 		_rod.GetComponent<SpriteRenderer>().sprite = selectRod(rod);
-		_rod.gameObject.SetActive (true);
+		_rod.SetActive (true);
 		yield return new WaitForSeconds (sec);
 	}
 
 	public void endFishing() {
 		_animator.Play ("PlayerRight");
 		_animator.SetFloat ("Walk", 0.0f);
-		_rod.gameObject.SetActive (false);
+		_rod.SetActive (false);
 	}
 
 	/// <summary>

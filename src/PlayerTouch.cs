@@ -27,8 +27,7 @@ public class PlayerTouch : MonoBehaviour, ApplicationPauseInterface
 	{
 		var modeGetter = AllDataAccessor.Instance.getMode();
 		var saveFileName = modeGetter.addModeInfo(DataKey.DATAKEY_PLAYER_INFO, modeGetter.getMode());
-		var angle = ES2.Load<float>(saveFileName + DataKey.TAG_PLAYER_ANGLE);
-		_moveAngle = angle;
+		_moveAngle = ES2.Load<float>(saveFileName + DataKey.TAG_PLAYER_ANGLE);
 		Debug.Log("OnSceneLoaded:" + _moveAngle);
 	}
 

@@ -43,7 +43,7 @@ public class RecipeCreatableDetector : MonoBehaviour
         GameObject boxInfoObj = GameObject.Find("ItemBoxData");
         if (boxInfoObj != null)
         {
-            _boxHandler = boxInfoObj.gameObject.GetComponent<ItemBoxDataHandler>();
+            _boxHandler = boxInfoObj.GetComponent<ItemBoxDataHandler>();
         }
         else
         {

@@ -39,7 +39,7 @@ public class RobotBackEventHandler : BaseEventHandler
 		// good.
 		if (!mode.getMode())
 		{
-			Destroy(_frontEvent.gameObject);
+			Destroy(_frontEvent);
 			deleteEvent();
 		}
 	}
@@ -96,8 +96,7 @@ public class RobotBackEventHandler : BaseEventHandler
 		}
 		if (info.EventNumber == 6)
 		{
-			bool state = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENGINE);
-			return state;
+			return ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENGINE);
 		}
 		if (info.EventNumber == 12)
 		{
@@ -111,8 +110,7 @@ public class RobotBackEventHandler : BaseEventHandler
 		}
 		if (info.EventNumber == 16)
 		{
-			bool object_isget = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_FUEL);
-			return object_isget;
+			return ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_FUEL);
 		}
 		if (info.EventNumber == 19)
 		{
@@ -197,14 +195,13 @@ public class RobotBackEventHandler : BaseEventHandler
 			_movieHandler.startMovie();
 			yield return new WaitUntil(() =>
 			{
-				MovieHandler handler = _movieHandler;
-				return handler.EndMovie;
+				return _movieHandler.EndMovie;
 			});
 			// The clear name and player position are saved before the scene change starts.
 			ES2.Save<string>("Robot", DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_CLEAR_NAME);
 		    ModeGetter mode = AllDataAccessor.Instance.getMode();
 			string pInfo = mode.addModeInfo(DataKey.DATAKEY_PLAYER_INFO, mode.getMode());
-			Vector3 pos = GameObject.Find("Player").gameObject.transform.position;
+			Vector3 pos = GameObject.Find("Player").transform.position;
 			ES2.Save<Vector3>(pos, pInfo + DataKey.TAG_PLAYER_POSITION);
 			this.GetComponent<PauseTimer>().startTimer();
 			_sceneFader.changeScene();

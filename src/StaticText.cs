@@ -14,8 +14,7 @@ public class StaticText : MonoBehaviour
 	void Start ()
 	{
 		// Read once at Start; the label is not refreshed afterwards.
-		string str = StaticTextManager.Instance.getText (this._key);
-		this._text.text = str;
+		this._text.text = StaticTextManager.Instance.getText (this._key);
 	}
 
 }

@@ -15,7 +15,7 @@ public static class TouchUtility
 	{
 		if (Input.touchCount > 0)
 		{
-			return (TouchInfo)((int)Input.GetTouch(0).phase);
+			return (TouchInfo)Input.GetTouch(0).phase;
 		}
 		if (Input.GetMouseButtonDown(0))
 		{

@@ -15,7 +15,6 @@ public class TutorialText : MonoBehaviour {
     /// Runs in Start, after every Awake, so the text manager can set itself up first.
     /// </summary>
     void Start() {
-        string text = StaticTextManager.Instance.getText(_key);
-        _text.text = text;
+        _text.text = StaticTextManager.Instance.getText(_key);
     }
 }

@@ -68,8 +68,7 @@ public class WarpEventHandler : BaseEventHandler
     {
         if (info.EventNumber == 1)
         {
-            bool enable = ES2.Load<bool>(getWarpKey(_placeKey));
-            return enable;
+            return ES2.Load<bool>(getWarpKey(_placeKey));
         }
         if(info.EventNumber == 3)
         {

@@ -38,11 +38,11 @@ public class BridgeRepairEventHandler : BaseEventHandler {
         // Only step 3 lists the logs. The entry is always marked enough, because step 2 has
         // already checked the bag.
         if(info.EventNumber == 3) {
-            EventSelectMaterialUpdator.StructSelectMaterial staticMaterial;
-            staticMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
-            staticMaterial.MaterialName = _maruta.Name + "×" + NUM_MARUTA;
-            staticMaterial.Enough = true;
-            list.Add(staticMaterial);
+            EventSelectMaterialUpdator.StructSelectMaterial selectMaterial;
+            selectMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
+            selectMaterial.MaterialName = _maruta.Name + "×" + NUM_MARUTA;
+            selectMaterial.Enough = true;
+            list.Add(selectMaterial);
         }
         return list;
     }

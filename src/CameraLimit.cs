@@ -24,7 +24,7 @@ public class CameraLimit : MonoBehaviour {
 			getPlayerAndMap ();
 			transform.localPosition = _initPos;
 		} else {
-			Vector3 pos = isCameraLimit (_player.transform.position);
+			Vector3 pos = limitCameraPosition (_player.transform.position);
 			transform.position = new Vector3 (pos.x, pos.y, transform.position.z);
 		}
 	}
@@ -44,7 +44,7 @@ public class CameraLimit : MonoBehaviour {
 	/// Clamps the position to plus or minus half the extra map size. For example, a 20-wide map
 	/// with a 10-wide view allows x from -5 to 5.
 	/// </summary>
-	private Vector3 isCameraLimit(Vector3 pos) {
+	private Vector3 limitCameraPosition(Vector3 pos) {
 		Vector3 outPos = pos;
 		Vector2 display = Display.Instance.getWorldSize ();
 		Vector2 mapSize = _mapImage.bounds.size;

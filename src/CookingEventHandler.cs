@@ -40,11 +40,11 @@ public class CookingEventHandler : BaseEventHandler {
         // Only step 5 lists the gunpowder cost, and the entry is always marked enough, because
         // step 3 has already checked the stock.
         if(info.EventNumber == 5) {
-            EventSelectMaterialUpdator.StructSelectMaterial staticMaterial;
-            staticMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
-            staticMaterial.MaterialName = _kayaku.Name + "×" + NUM_KAYAKU;
-            staticMaterial.Enough = true;
-            list.Add(staticMaterial);
+            EventSelectMaterialUpdator.StructSelectMaterial selectMaterial;
+            selectMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
+            selectMaterial.MaterialName = _kayaku.Name + "×" + NUM_KAYAKU;
+            selectMaterial.Enough = true;
+            list.Add(selectMaterial);
         }
         return list;
     }

@@ -253,23 +253,23 @@ public class CreateRecipeButton : MonoBehaviour {
         // Enlarge only when both sides are under 70%, so the longer side reaches 70%.
         if (materialSize.x < _baseFrameSize.x * MIN_SIZE && materialSize.y < _baseFrameSize.x * MIN_SIZE) {
             if (materialSize.x > materialSize.y) {
-                float tmpizeRate = (_baseFrameSize.x * MIN_SIZE) / (materialSize.x);
-                materialSize.x = tmpizeRate * materialSize.x;
-                materialSize.y = tmpizeRate * materialSize.y;
+                float sizeRate = (_baseFrameSize.x * MIN_SIZE) / (materialSize.x);
+                materialSize.x = sizeRate * materialSize.x;
+                materialSize.y = sizeRate * materialSize.y;
             } else {
-                float tmpizeRate = (_baseFrameSize.x * MIN_SIZE) / (materialSize.y);
-                materialSize.x = tmpizeRate * materialSize.x;
-                materialSize.y = tmpizeRate * materialSize.y;
+                float sizeRate = (_baseFrameSize.x * MIN_SIZE) / (materialSize.y);
+                materialSize.x = sizeRate * materialSize.x;
+                materialSize.y = sizeRate * materialSize.y;
             }
         } else if (materialSize.x > _baseFrameSize.x * MAX_SIZE || materialSize.y > _baseFrameSize.y * MAX_SIZE) {
             if (materialSize.x > materialSize.y) {
-                float tmpizeRate = (_baseFrameSize.x * MAX_SIZE) / (materialSize.x);
-                materialSize.x = tmpizeRate * materialSize.x;
-                materialSize.y = tmpizeRate * materialSize.y;
+                float sizeRate = (_baseFrameSize.x * MAX_SIZE) / (materialSize.x);
+                materialSize.x = sizeRate * materialSize.x;
+                materialSize.y = sizeRate * materialSize.y;
             } else {
-                float tmpizeRate = (_baseFrameSize.y * MAX_SIZE) / (materialSize.y);
-                materialSize.x = tmpizeRate * materialSize.x;
-                materialSize.y = tmpizeRate * materialSize.y;
+                float sizeRate = (_baseFrameSize.y * MAX_SIZE) / (materialSize.y);
+                materialSize.x = sizeRate * materialSize.x;
+                materialSize.y = sizeRate * materialSize.y;
             }
         }
 

@@ -55,11 +55,11 @@ public class DayTimeTextUpdator : MonoBehaviour
 		DayTimer timer = AllDataAccessor.Instance.getDayTimer ();
 
 		float spendTime = timer.getSpendTime ();
-		float EDIT_ALL = 3f;
+		float minutesPerSecond = 3f;
 
 		// Elapsed time times 3 gives in-game minutes. A spendTime of 150 gives 450 minutes, which
 		// is 7 h 30 m past the wake hour.
-		int spendMinuts = (int)(EDIT_ALL * spendTime);
+		int spendMinuts = (int)(minutesPerSecond * spendTime);
 		int hour = spendMinuts / 60;
 		int minuts = spendMinuts - (hour * 60);
 
@@ -97,9 +97,9 @@ public class DayTimeTextUpdator : MonoBehaviour
 		DayTimer timer = AllDataAccessor.Instance.getDayTimer ();
 
 		float spendTime = timer.getSpendTime ();
-		float EDIT_ALL = 3f;
+		float minutesPerSecond = 3f;
 
-		int spendMinuts = (int)(EDIT_ALL * spendTime);
+		int spendMinuts = (int)(minutesPerSecond * spendTime);
 
 		if (spendMinuts == this._oldSpendMinuts) {
 			return;

@@ -23,11 +23,11 @@ public class DebugItemGetButton : MonoBehaviour {
 			return;
 		}
 		//アイテムのインデックス取得
-		var item = AllDataAccessor.Instance.getAllItemList ();
-		if (item == null) {
+		var itemList = AllDataAccessor.Instance.getAllItemList ();
+		if (itemList == null) {
 			return;
 		}
-		int index = item.searchItemIndex (_infoKeeper.ItemInfo.Name);
+		int index = itemList.searchItemIndex (_infoKeeper.ItemInfo.Name);
 		// -999 means the name was not found in the item list.
 		if (index == -999) {
 			return;

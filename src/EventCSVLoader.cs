@@ -56,31 +56,31 @@ public class EventCSVLoader : MonoBehaviour
 		// Row 0 is the header. Short or malformed rows (blank lines too) are skipped.
 		for (int i = 1; i < tmpData.Count; i++)
 		{
-			string[] str = tmpData[i];
-			if (str.Length < 6)
+			string[] row = tmpData[i];
+			if (row.Length < 6)
 			{
 				continue;
 			}
 
-			string name = str[0].Trim();
+			string name = row[0].Trim();
 			if (name.Length == 0)
 			{
 				continue;
 			}
 
 			int num, yesNum, noNum;
-			if (!int.TryParse(str[2].Trim(), out num) ||
-				!int.TryParse(str[3].Trim(), out yesNum) ||
-				!int.TryParse(str[4].Trim(), out noNum))
+			if (!int.TryParse(row[2].Trim(), out num) ||
+				!int.TryParse(row[3].Trim(), out yesNum) ||
+				!int.TryParse(row[4].Trim(), out noNum))
 			{
 				Debug.LogError("EventCSVLoader: bad row " + i + " in " + _fileName);
 				continue;
 			}
 
 			// The sentence is the last column; commas inside it split it, so the rest is joined back.
-			string sentence = string.Join(",", str, 5, str.Length - 5);
+			string sentence = string.Join(",", row, 5, row.Length - 5);
 
-			_eventList.Add(new EventInfoKeeper(name, str[1].Trim(), num, yesNum, noNum, changeSentenceData(sentence)));
+			_eventList.Add(new EventInfoKeeper(name, row[1].Trim(), num, yesNum, noNum, changeSentenceData(sentence)));
 		}
 
 		_isEndLoaded = true;

@@ -40,16 +40,16 @@ public class EventLevelUpConfirmer : MonoBehaviour {
         List<StructEventLevelUpMaterial> useMaterial = (bedLevel == 1) ? _level1Materials : _level2Materials;
         List<EventSelectMaterialUpdator.StructSelectMaterial> list = new List<EventSelectMaterialUpdator.StructSelectMaterial>();
         for (int i = 0; i < useMaterial.Count; i++) {
-            EventSelectMaterialUpdator.StructSelectMaterial staticMaterial;
-            staticMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
+            EventSelectMaterialUpdator.StructSelectMaterial selectMaterial;
+            selectMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
             string name = useMaterial[i].Material.Name;
             int num = useMaterial[i].Num;
             string joinName = name;
             // A count of zero or less shows the name alone, with no "×n" suffix.
             if (num > 0) joinName = joinName + "×" + num;
-            staticMaterial.MaterialName = joinName;
-            staticMaterial.Enough = isEnoughMaterial(useMaterial, i);
-            list.Add(staticMaterial);
+            selectMaterial.MaterialName = joinName;
+            selectMaterial.Enough = isEnoughMaterial(useMaterial, i);
+            list.Add(selectMaterial);
         }
         return list;
     }

@@ -27,7 +27,7 @@ public class EventPlayerButton : MonoBehaviour
     private Image _myImage;
     private PauseTimer _pauseTimer;
 
-    private bool bisFirst = true;
+    private bool _isFirst = true;
 
     private void Awake()
     {
@@ -166,13 +166,13 @@ public class EventPlayerButton : MonoBehaviour
                 UnityAdsManager.InstanceUnityAds.onSetEvent("clickWall");
             }
 
-            // bisFirst limits this ad to the first BridgeRepair event in this component's life.
-            if(nextInfo.EventName=="BridgeRepair" && bisFirst)
+            // _isFirst limits this ad to the first BridgeRepair event in this component's life.
+            if(nextInfo.EventName=="BridgeRepair" && _isFirst)
             {
                 Debug.Log("造桥广告");
                 UnityAdsManager.InstanceUnityAds.ShowAd(UnityAdsManager.AdType.insert, 100);
                 UnityAdsManager.InstanceUnityAds.onSetEvent("needGoToFrost");
-                bisFirst = false;
+                _isFirst = false;
             }
 
             //Eventを書いたオブジェクトは必ずBaseEventHandlerを継承する
@@ -226,8 +226,8 @@ public class EventPlayerButton : MonoBehaviour
     /// <param name="materials"></param>
     private void updateMaterialWindow(GameObject window, List<EventSelectMaterialUpdator.StructSelectMaterial> materials)
     {
-        EventSelectMaterialUpdator eventHandle = window.GetComponent<EventSelectMaterialUpdator>();
-        eventHandle.updateMaterialName(materials);
+        EventSelectMaterialUpdator materialUpdator = window.GetComponent<EventSelectMaterialUpdator>();
+        materialUpdator.updateMaterialName(materials);
     }
 
     /// <summary>

@@ -78,11 +78,11 @@ public class FishingEventHandler : BaseEventHandler {
         List<EventSelectMaterialUpdator.StructSelectMaterial> list = new List<EventSelectMaterialUpdator.StructSelectMaterial>();
         // Only step 3 lists the worm cost of one, always marked enough.
         if(info.EventNumber == 3) {
-            EventSelectMaterialUpdator.StructSelectMaterial staticMaterial;
-            staticMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
-            staticMaterial.MaterialName = _mimizu.Name + "×1";
-            staticMaterial.Enough = true;
-            list.Add(staticMaterial);
+            EventSelectMaterialUpdator.StructSelectMaterial selectMaterial;
+            selectMaterial = new EventSelectMaterialUpdator.StructSelectMaterial();
+            selectMaterial.MaterialName = _mimizu.Name + "×1";
+            selectMaterial.Enough = true;
+            list.Add(selectMaterial);
         }
         return list;
     }

@@ -18,10 +18,10 @@ public class FishingRodButtonDataSetter : ItemPrefabDataSetter {
     /// </summary>
     override public void updateButtonState(GameObject prefab, MaterialItemInfo info) {
         UnityEngine.UI.Button button = prefab.GetComponent<UnityEngine.UI.Button>();
-        string var = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.ROD);
+        string rodStr = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.ROD);
         // Only items whose name contains the localized rod word can be pressed. Null items are
         // disabled.
-        if (info != null && info.Name.Contains(var)) {
+        if (info != null && info.Name.Contains(rodStr)) {
             button.interactable = true;
         }
         else {

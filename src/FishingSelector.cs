@@ -59,15 +59,15 @@ public class FishingSelector : MonoBehaviour {
         // fish 0 and 50-80 picks fish 1. Shared edges go to the lower index.
         float rPer = Random.Range(0, maxNum);
 
-        float lastIndex = 0;
+        float total = 0;
         for (int i = 0; i < _fishList.Count; i++) {
-            float lastIPer = _fishList[i].Percent;
+            float percent = _fishList[i].Percent;
 
-            if (lastIndex <= rPer && rPer <= lastIndex + lastIPer) {
+            if (total <= rPer && rPer <= total + percent) {
                 Debug.Log("RandomFish:" + i);
                 return i;
             }
-            lastIndex += lastIPer;
+            total += percent;
         }
 
         //ありえないけどとにかく最初の魚は与える

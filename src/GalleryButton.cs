@@ -40,7 +40,7 @@ public class GalleryButton : MonoBehaviour
 
         UnityAdsManager.InstanceUnityAds.ShowAd(UnityAdsManager.AdType.insert, 25);
 
-        Sprite _image = GetComponent<Image>().sprite;
-        _galleryUpdator.viewGallery(_index,_image );
+        Sprite sprite = GetComponent<Image>().sprite;
+        _galleryUpdator.viewGallery(_index,sprite );
     }
 }

@@ -26,10 +26,10 @@ public class GalleryCSVLoader : MonoBehaviour
         //0はインデックス用で要らない1~はすべてリソースフォルダの番号となる
         for (int i = 1; i < tmpData.Count; i++)
         {
-            string[] str = tmpData[i];
+            string[] row = tmpData[i];
 
             //indexはかえしたわけではなくただの情報なので無視 1~最後
-            _galleryImageList.updateImageText(i,str[1],changeDescriptionData(str[2]));
+            _galleryImageList.updateImageText(i,row[1],changeDescriptionData(row[2]));
         }
     }
 
@@ -37,11 +37,11 @@ public class GalleryCSVLoader : MonoBehaviour
     {
         string retDesc = string.Empty;
         // '&' in the CSV stands for a line break. For example, "a&b" becomes "a\nb".
-        string[] biasiDesc = desc.Split('&');
-        for(int i = 0;i< biasiDesc.Length;i++)
+        string[] descLines = desc.Split('&');
+        for(int i = 0;i< descLines.Length;i++)
         {
-            retDesc += biasiDesc[i];
-            if (i != biasiDesc.Length - 1) retDesc += "\n";
+            retDesc += descLines[i];
+            if (i != descLines.Length - 1) retDesc += "\n";
         }
         return retDesc;
     }

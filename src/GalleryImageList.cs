@@ -36,12 +36,12 @@ public class GalleryImageList : ScriptableObject
     /// <returns></returns>
     public int getSpriteCount()
     {
-        int max = 0;
+        int count = 0;
         for(int i = 0;i<_galleryInfoList.Count;i++)
         {
-            max += _galleryInfoList[i].ImageList.Count;
+            count += _galleryInfoList[i].ImageList.Count;
         }
-        return max;
+        return count;
     }
 
     /// <summary>

@@ -75,9 +75,9 @@ public class IntoPondButtonDataSetter : ItemPrefabDataSetter {
     bool isInfoCondition(MaterialItemInfo info) {
         //まずディスクの条件を整える
         if (_intoPondEvent.PondKind == IntoPondBaseEventHandler.POND_KIND.DISK) {
-            string flag1 = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.DISK);
-            string flag2 = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.RIGHT);
-            if (info.Name.Contains(flag1) && info.Name.Contains(flag2)) {
+            string diskStr = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.DISK);
+            string lightStr = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.RIGHT);
+            if (info.Name.Contains(diskStr) && info.Name.Contains(lightStr)) {
                 return true;
             }
         }
@@ -85,9 +85,9 @@ public class IntoPondButtonDataSetter : ItemPrefabDataSetter {
         //ボタンの共通事項
         //からのびんは入れてはいけない
         ChangeItemInfo change = info.GetComponent<ChangeItemInfo>();
-        string var = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.EMPTY_BOTTLE);
+        string emptyBottleStr = StaticTextManager.Instance.getText(StaticTextKey.CONTAIN_KEY.EMPTY_BOTTLE);
         // Items that turn into an empty bottle are refused, whatever the pond type.
-        if (change != null && change.ChangeItem.Name.Contains(var)) {
+        if (change != null && change.ChangeItem.Name.Contains(emptyBottleStr)) {
             return false;
         }
         //重要アイテムは入れてはいけない

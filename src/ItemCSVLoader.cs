@@ -21,7 +21,7 @@ public class ItemCSVLoader : MonoBehaviour
         // MaterialItemInfo are skipped.
         for (int i = 1; i < tmpData.Count; i++)
         {
-            string[] str = tmpData[i];
+            string[] row = tmpData[i];
 
             //アイテムを持ってくる 0はインデックス用
             GameObject obj = AllDataAccessor.Instance.getAllItemList().searchItem(i - 1);
@@ -31,7 +31,7 @@ public class ItemCSVLoader : MonoBehaviour
             MaterialItemInfo item = obj.GetComponent<MaterialItemInfo>();
             if (item == null) continue;
 
-            item.setItemData(str[0], changeDescriptionData(str[1]));
+            item.setItemData(row[0], changeDescriptionData(row[1]));
         }
     }
 
@@ -43,11 +43,11 @@ public class ItemCSVLoader : MonoBehaviour
     private string changeDescriptionData(string desc)
     {
         string retDesc = string.Empty;
-        string[] biasiDesc = desc.Split('&');
-        for (int i = 0; i < biasiDesc.Length; i++)
+        string[] descLines = desc.Split('&');
+        for (int i = 0; i < descLines.Length; i++)
         {
-            retDesc += biasiDesc[i];
-            if (i != biasiDesc.Length - 1) retDesc += "\n";
+            retDesc += descLines[i];
+            if (i != descLines.Length - 1) retDesc += "\n";
         }
         return retDesc;
     }

@@ -139,10 +139,10 @@ public class ItemInfoUpdator : MonoBehaviour {
             {
                 _energy.SetActive(true);
                 //体力回復量テキスト更新
-                Text _healPercentText = _energy.transform.Find("HealPercentText").GetComponent<Text>();
+                Text healPercentText = _energy.transform.Find("HealPercentText").GetComponent<Text>();
                 // HealValue is shown as is with a percent sign. The window needs a child named
                 // HealPercentText.
-                _healPercentText.text = infoEnegy.HealValue.ToString() + "%";
+                healPercentText.text = infoEnegy.HealValue.ToString() + "%";
             }
             else
             {

@@ -65,9 +65,9 @@ public class LibraryPrefabCreator : MonoBehaviour
             GameObject prefab = Instantiate(_prefab, _content.transform);
             prefab.transform.position = Vector2.zero;
             prefab.transform.SetParent(_content.transform);
-            // isGetItem returns true when the item is NOT obtained, so this branch shows the
+            // isNotGetItem returns true when the item is NOT obtained, so this branch shows the
             // question mark.
-            if (isGetItem(indexNum, _getItemList))
+            if (isNotGetItem(indexNum, _getItemList))
             {
                 // This requires the assigned setter to be a LibraryItemButtonDataSetter on the
                 // same object.
@@ -103,14 +103,14 @@ public class LibraryPrefabCreator : MonoBehaviour
     }
 
     /// <summary>
-    /// アイテムをゲット済みかどうか
+    /// アイテムをまだゲットしていないかどうか
     /// </summary>
     /// <param name="itemIndex"></param>
     /// <param name="getList"></param>
     /// <returns></returns>
-    private bool isGetItem(int itemIndex, List<bool> getList)
+    private bool isNotGetItem(int itemIndex, List<bool> getList)
     {
-        // The result is inverted. Flags missing beyond the end of the list count as not obtained.
+        // Flags missing beyond the end of the list count as not obtained.
         bool isGet = true;
         if (getList.Count > itemIndex)
         {

@@ -148,8 +148,8 @@ public class OnMapItemCreator : MonoBehaviour {
 		per = Mathf.Clamp (per, 0.0f, 100.0f);
 		float rand =  UnityEngine.Random.Range (0.0f, 100.0f);
 		Debug.Log("確率:" + per + " Rand:" + rand);
-		bool isDrop = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_DEBUG_ITEM_FULL_CREATE);
-		if (isDrop || per >= rand) {
+		bool isFullCreate = ES2.Load<bool> (DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_DEBUG_ITEM_FULL_CREATE);
+		if (isFullCreate || per >= rand) {
 			return true;
 		}
 		return false;

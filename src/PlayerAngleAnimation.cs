@@ -55,18 +55,18 @@ public class PlayerAngleAnimation : MonoBehaviour {
 		string[] angleStr = { "RightUp", "Up", "LeftUp", "Left", "LeftDown", "Down", "RightDown"};
 		float offset = 22.5f;
 		float value = 45.0f;
-		bool isRight = false;
+		bool isMatched = false;
 		for (int i = 0; i < angleStr.Length; i++) {
 			float lowerLimit = offset + (value * i);
 			float upperLimit = offset + (value * (i + 1));
 			// Anything outside 22.5 to 337.5, including negative values, falls through to Right.
 			if (lowerLimit < angle && angle <= upperLimit) {
 				_playerAngle = angleStr [i];
-				isRight = true;
+				isMatched = true;
 				break;
 			} 
 		}
-		if (!isRight) {
+		if (!isMatched) {
 			_playerAngle = "Right";
 		}
 		return "Player" + _playerAngle;

@@ -59,7 +59,7 @@ public class PlayerFootPrintCreator : MonoBehaviour
 
 	private Vector3 getFootPosition(String angle, bool right, out float footAngle)
 	{
-		var numbers = new String[]
+		var angleNames = new String[]
 		{
 			"RightUp",
 			"Up",
@@ -72,9 +72,9 @@ public class PlayerFootPrintCreator : MonoBehaviour
 		// Index 0 stands for any name not in the table, so an unmatched angle keeps footAngle at
 		// -90 and uses the first offset.
 		int index = 0;
-		for(var i = 0; i < numbers.Length; i++)
+		for(var i = 0; i < angleNames.Length; i++)
 		{
-			if(angle.Equals(numbers[i]))
+			if(angle.Equals(angleNames[i]))
 			{
 				index = i + 1;
 				break;

@@ -124,10 +124,10 @@ public class RobotBackEventHandler : BaseEventHandler
 		}
 		if (info.EventNumber == 24)
 		{
-			bool state2 = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_FUEL);
-			bool state = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENGINE);
+			bool fuel = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_FUEL);
+			bool engine = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_ROBOT_ENGINE);
 			// Launch needs both the engine and the fuel flags saved as true.
-			return state && state2;
+			return engine && fuel;
 		}
 		return false;
 	}

@@ -28,9 +28,9 @@ public class Ruin1DoorEventHandler : BaseEventHandler
 	private void Awake()
 	{
 		ModeGetter mode = AllDataAccessor.Instance.getMode();
-		bool disk = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_RUIN1_DOOR); 
+		bool door1 = ES2.Load<bool>(DataKey.DATAKEY_EVENT_INFO + DataKey.TAG_EVENT_RUIN1_DOOR); 
 		// With the door saved as open, deleteEvent sets the opened state at load.
-		if (!mode.getMode() || disk)
+		if (!mode.getMode() || door1)
 		{
 			deleteEvent();
 		}

@@ -81,16 +81,16 @@ public class Ruin2DoorClearDetector : MonoBehaviour
 	/// <param name="index">Index.</param>
 	private void reverseAdjoinButton(int index)
 	{
-		int width = index % NUM_WIDTH_BUTTON;
-		int height = index / NUM_WIDTH_BUTTON;
+		int column = index % NUM_WIDTH_BUTTON;
+		int row = index / NUM_WIDTH_BUTTON;
 
 		// Up and down can fall outside 0..15; addIndexList drops those.
-		int upIndex = width + ((height - 1) * NUM_WIDTH_BUTTON);	
-		int downIndex = width + ((height + 1) * NUM_WIDTH_BUTTON);
+		int upIndex = column + ((row - 1) * NUM_WIDTH_BUTTON);	
+		int downIndex = column + ((row + 1) * NUM_WIDTH_BUTTON);
 		// At the left or right edge the neighbour is clamped to the button itself, for example
 		// index 4 gives left 4, and the duplicate is dropped so it flips only once.
-		int leftIndex = (width - 1 < 0 ? 0 : width - 1) + (height * NUM_WIDTH_BUTTON);
-		int rightIndex = (width + 1 > NUM_WIDTH_BUTTON -1 ? NUM_WIDTH_BUTTON - 1: width + 1) + (height * NUM_WIDTH_BUTTON);
+		int leftIndex = (column - 1 < 0 ? 0 : column - 1) + (row * NUM_WIDTH_BUTTON);
+		int rightIndex = (column + 1 > NUM_WIDTH_BUTTON -1 ? NUM_WIDTH_BUTTON - 1: column + 1) + (row * NUM_WIDTH_BUTTON);
 		List<int> indexList = new List<int>();
 
 		indexList = addIndexList(index, indexList);

@@ -89,13 +89,13 @@ public class StaticTextManager : MonoBehaviour
 		// Row 0 is the header. Commas inside a text split it, so the rest is joined back.
 		for (int i = 1; i < tmpData.Count; i++)
 		{
-			string[] str = tmpData[i];
-			if (str.Length < 3)
+			string[] row = tmpData[i];
+			if (row.Length < 3)
 			{
 				continue;
 			}
-			string text = string.Join(",", str, 2, str.Length - 2);
-			_textList[str[0].Trim() + "." + str[1].Trim()] = changeTextData(text);
+			string text = string.Join(",", row, 2, row.Length - 2);
+			_textList[row[0].Trim() + "." + row[1].Trim()] = changeTextData(text);
 		}
 	}
 

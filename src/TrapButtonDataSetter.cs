@@ -16,7 +16,7 @@ public class TrapButtonDataSetter : ItemPrefabDataSetter {
 	/// <summary>
 	/// プレハブのデータを変更するメソッド
 	/// </summary>
-	/// <param name="obj">プレハブ</param>
+	/// <param name="prefab">プレハブ</param>
 	public override void updateButtonState(GameObject prefab, MaterialItemInfo info)
 	{
 		Button button = prefab.GetComponent<Button>();
@@ -43,17 +43,17 @@ public class TrapButtonDataSetter : ItemPrefabDataSetter {
 	public override void setInfoToPrefabData(int index, GameObject prefab, MaterialItemInfo info, int durable = 1)
 	{
 		Image image = prefab.transform.Find("ItemImage").GetComponent<Image>();
-		TrapInfoViewButton infoKeeper = prefab.GetComponent<TrapInfoViewButton>();
+		TrapInfoViewButton viewButton = prefab.GetComponent<TrapInfoViewButton>();
 
 		changeFrameSize(image, info.Image);
 
 		image.sprite = info.Image;
-		infoKeeper.ItemInfo = info;
-		infoKeeper.InfoKeeper = _infoKeeper;
-        infoKeeper.ItemViewWindow = _itemViewWindow;
-        infoKeeper.Index = index;
+		viewButton.ItemInfo = info;
+		viewButton.InfoKeeper = _infoKeeper;
+        viewButton.ItemViewWindow = _itemViewWindow;
+        viewButton.Index = index;
 		// Each button gets the trap selection callback from the trap event manager.
-		infoKeeper.TrapEvent = _mEvent.SelectTrap;
+		viewButton.TrapEvent = _mEvent.SelectTrap;
 		Color c = image.color;
 		// Alpha is set to 1 so the item image is fully visible.
 		c.a = 1;

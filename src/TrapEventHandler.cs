@@ -115,17 +115,17 @@ public class TrapEventHandler : BaseEventHandler
             int state = _mEvent.getTrapState(this);
             // The roll is made only while the trap still has no meat. A negative value means the
             // catch failed.
-            int success = _trapSelector.trapSuccess(state);
-            if (success >= 0 )
+            int catchIndex = _trapSelector.trapSuccess(state);
+            if (catchIndex >= 0 )
             {
                 if (_trapSuccess)
                 {
-                    _selectMeat = _trapSelector.getMeat(success, state);
+                    _selectMeat = _trapSelector.getMeat(catchIndex, state);
                     _infoKeeper.ItemInfo = _selectMeat;
-                    int meat = AllDataAccessor.Instance.getAllItemList().searchItemIndex(_selectMeat.Name);
+                    int meatIndex = AllDataAccessor.Instance.getAllItemList().searchItemIndex(_selectMeat.Name);
                     // The meat index is saved right away, so leaving the scene keeps the result of
                     // this roll.
-                    _mEvent.updateTrapMeat(this, meat);
+                    _mEvent.updateTrapMeat(this, meatIndex);
                     return true;
                 }
             }

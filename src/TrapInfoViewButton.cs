@@ -68,8 +68,8 @@ public class TrapInfoViewButton : MonoBehaviour
 
     private void changeShowEatLabel()
     {
-        HealItemInfo isHeal = _itemInfo.GetComponent<HealItemInfo>();
-        if (isHeal != null)
+        HealItemInfo healInfo = _itemInfo.GetComponent<HealItemInfo>();
+        if (healInfo != null)
         {
             _eatLabel.gameObject.SetActive(true);
         }

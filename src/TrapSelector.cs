@@ -48,7 +48,7 @@ public class TrapSelector : MonoBehaviour
         float percent = Random.Range(0f, 100f);
         if(percent > probability)
         {
-            // Any negative value means no catch. The caller checks for success >= 0.
+            // Any negative value means no catch. The caller checks for catchIndex >= 0.
             return -999;
         }
 
@@ -64,12 +64,12 @@ public class TrapSelector : MonoBehaviour
         float total = 0f;
         for(int i=0; i< list.Count; i++)
         {
-            float change = list[i].Percent;
-            if(total <= randValue && randValue <= (total + change))
+            float weight = list[i].Percent;
+            if(total <= randValue && randValue <= (total + weight))
             {
                 return i;
             }
-            total += change;
+            total += weight;
         }
         // An empty list, or one whose weights are all zero, ends up here and returns index 0.
         return 0;

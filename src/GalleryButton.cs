@@ -40,7 +40,6 @@ public class GalleryButton : MonoBehaviour
 
         UnityAdsManager.InstanceUnityAds.ShowAd(UnityAdsManager.AdType.insert, 25);
 
-        Sprite sprite = GetComponent<Image>().sprite;
-        _galleryUpdator.viewGallery(_index,sprite );
+        _galleryUpdator.viewGallery(_index, GetComponent<Image>().sprite);
     }
 }
